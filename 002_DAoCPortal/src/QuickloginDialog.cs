@@ -1,0 +1,284 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using DAoCPortal.Helpers;
+
+namespace DAoCPortal
+{
+  public class QuickloginDialog : Form
+  {
+    private IContainer components;
+    private Button cSave;
+    private DataGridView cGrid;
+    private Button cDelete;
+    private Button cUp;
+    private Button cDown;
+    private ComboBox cList;
+
+    private readonly string m_SelectedSID = "";
+
+    public QuickloginDialog(DataRow row)
+      : this(row["SID"].ToString())
+    {
+    }
+
+    public QuickloginDialog(string sid)
+      : this()
+    {
+      m_SelectedSID = sid;
+      foreach (string str in cList.Items)
+        if (GetSIDFromEntry(str).ToLower() == sid.ToLower())
+        {
+          cList.SelectedItem = str;
+          break;
+        }
+      // An SID with no entries selects nothing, so the list is locked and the grid stays bound to
+      // that SID.
+      if (string.IsNullOrEmpty(cList.Text))
+        cList.Enabled = false;
+    }
+
+    public QuickloginDialog()
+    {
+      InitializeComponent();
+      FillList();
+      cGrid.RowsDefaultCellStyle.BackColor = Config.ColorSPA;
+      cGrid.AlternatingRowsDefaultCellStyle.BackColor = Config.ColorSPB;
+    }
+
+    private void FillList()
+    {
+      cList.Items.Clear();
+      var list1 = new List<string>();
+      var list2 = new List<string>();
+      var bindingSource = QuickloginMgr.GetBindingSource(null);
+      foreach (DataRowView dataRowView in bindingSource)
+      {
+        string str1 = dataRowView["SID"].ToString();
+        // The binding source has one row per entry, so repeated SIDs are skipped to list each
+        // server once.
+        if (!list2.Contains(str1))
+        {
+          list2.Add(str1);
+          string str2 = string.Format("({0}) {1}", str1, ServerMgr.GetNameBySID(str1));
+          list1.Add(str2);
+        }
+      }
+      cList.Items.AddRange(list1.ToArray());
+    }
+
+    private void SwapSelectedIndex(bool down)
+    {
+      foreach (DataGridViewRow row1 in cGrid.SelectedRows)
+      {
+        if (!row1.IsNewRow)
+        {
+          var num = (int) row1.Cells["Index"].Value;
+          DataGridViewRow row2 = null;
+          foreach (DataGridViewRow row3 in cGrid.Rows)
+          {
+            if (!row3.IsNewRow)
+            {
+              var i = (int) row3.Cells["Index"].Value;
+              // Moving up picks the nearest lower Index and moving down the nearest higher,
+              // whatever order the grid rows are in.
+              if (!down && i < num && (row2 == null || i > (int) row2.Cells["Index"].Value) ||
+                  down && i > num && (row2 == null || i < (int) row2.Cells["Index"].Value))
+                row2 = row3;
+            }
+          }
+          // No neighbour means the row is already first or last, so nothing changes and the grid
+          // is not re-sorted.
+          if (row2 == null)
+            return;
+          // Gives the selected row the neighbour's index and the neighbour that value ±1. With
+          // consecutive indexes this is a swap: moving 5 up past 4 gives 4 and 5.
+          row2.Cells["Index"].Value = (int) (row1.Cells["Index"].Value = row2.Cells["Index"].Value) + (down ? -1 : 1);
+        }
+      }
+      // Re-sorts in the current direction so the rows appear in their new Index order.
+      cGrid.Sort(cGrid.SortedColumn,
+        cGrid.SortOrder == SortOrder.Descending ? ListSortDirection.Descending : ListSortDirection.Ascending);
+      cGrid.ClearSelection();
+    }
+
+    private static string GetSIDFromEntry(string str)
+    {
+      // Substring takes a start and a length, so the length works out only because FillList puts
+      // '(' at index 0: "(12) Name" gives start 1 and length 3 - 1 = 2, so "12".
+      return str.Substring(str.IndexOf('(') + 1, str.IndexOf(')') - 1);
+    }
+
+    private void button1_Click(object sender, EventArgs e)
+    {
+      QuickloginMgr.Save();
+      Close();
+    }
+
+    private void QuickloginDialog_Load(object sender, EventArgs e)
+    {
+      // Columns exist only after binding, so hiding and renaming them has to follow this
+      // assignment.
+      cGrid.DataSource = QuickloginMgr.GetBindingSource(m_SelectedSID);
+      cGrid.Columns["SID"].Visible = false;
+      cGrid.Columns["Index"].Visible = false;
+      cGrid.Columns["Quicklogin"].HeaderText = "Char Name (opt.)";
+      cGrid.Columns["Realm"].HeaderText = "Realm (opt.)";
+      cGrid.Columns["Name"].HeaderText = "Description";
+    }
+
+    private void cGrid_DataError(object sender, DataGridViewDataErrorEventArgs e)
+    {
+      // Keeps the grid from throwing and cancels the edit, leaving the cell in edit mode.
+      e.ThrowException = false;
+      e.Cancel = true;
+      ErrorDialog.Show("The value entered is invalid: ", e.Exception.Message);
+    }
+
+    private void cGrid_SelectionChanged(object sender, EventArgs e)
+    {
+      // The placeholder new row cannot be moved or deleted, so the buttons stay off for it.
+      cDelete.Enabled = cUp.Enabled = cDown.Enabled = cGrid.SelectedRows.Count > 0 && !cGrid.SelectedRows[0].IsNewRow;
+    }
+
+    private void cDelete_Click(object sender, EventArgs e)
+    {
+      foreach (DataGridViewRow selectedRow in cGrid.SelectedRows)
+      {
+        if (!selectedRow.IsNewRow)
+          cGrid.Rows.Remove(selectedRow);
+      }
+    }
+
+    private void cUp_Click(object sender, EventArgs e)
+    {
+      SwapSelectedIndex(false);
+    }
+
+    private void cDown_Click(object sender, EventArgs e)
+    {
+      SwapSelectedIndex(true);
+    }
+
+    private void cList_SelectedIndexChanged(object sender, EventArgs e)
+    {
+      if (cList.SelectedItem == null || string.IsNullOrEmpty(cList.Text))
+        return;
+      cGrid.DataSource = QuickloginMgr.GetBindingSource(GetSIDFromEntry(cList.Text));
+    }
+
+    protected override void Dispose(bool disposing)
+    {
+      if (disposing && components != null)
+        components.Dispose();
+      base.Dispose(disposing);
+    }
+
+    private void InitializeComponent()
+    {
+      var alternatingStyle = new DataGridViewCellStyle();
+      var rowsStyle = new DataGridViewCellStyle();
+      var resources = new ComponentResourceManager(typeof(QuickloginDialog));
+      cSave = new Button();
+      cGrid = new DataGridView();
+      cDown = new Button();
+      cUp = new Button();
+      cDelete = new Button();
+      cList = new ComboBox();
+      ((ISupportInitialize) cGrid).BeginInit();
+      SuspendLayout();
+      // cSave
+      cSave.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+      cSave.FlatStyle = FlatStyle.Popup;
+      cSave.Location = new Point(357, 328);
+      cSave.Name = "cSave";
+      cSave.Size = new Size(75, 23);
+      cSave.TabIndex = 1;
+      cSave.Text = "&Save";
+      cSave.UseVisualStyleBackColor = true;
+      cSave.Click += button1_Click;
+      // cGrid
+      alternatingStyle.BackColor = Color.White;
+      cGrid.AlternatingRowsDefaultCellStyle = alternatingStyle;
+      cGrid.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+      cGrid.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
+      cGrid.AutoSizeRowsMode = DataGridViewAutoSizeRowsMode.DisplayedCells;
+      cGrid.BackgroundColor = Color.Gray;
+      cGrid.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+      cGrid.Location = new Point(5, 33);
+      cGrid.Name = "cGrid";
+      cGrid.RowHeadersVisible = false;
+      cGrid.RowHeadersWidthSizeMode = DataGridViewRowHeadersWidthSizeMode.AutoSizeToDisplayedHeaders;
+      rowsStyle.BackColor = Color.White;
+      cGrid.RowsDefaultCellStyle = rowsStyle;
+      cGrid.RowTemplate.DefaultCellStyle.SelectionBackColor = Color.Firebrick;
+      cGrid.RowTemplate.Height = 20;
+      cGrid.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
+      cGrid.Size = new Size(434, 289);
+      cGrid.TabIndex = 4;
+      cGrid.DataError += cGrid_DataError;
+      cGrid.SelectionChanged += cGrid_SelectionChanged;
+      // cDown
+      cDown.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+      cDown.Enabled = false;
+      cDown.FlatStyle = FlatStyle.Popup;
+      cDown.Location = new Point(36, 328);
+      cDown.Name = "cDown";
+      cDown.Size = new Size(25, 23);
+      cDown.TabIndex = 7;
+      cDown.UseVisualStyleBackColor = true;
+      cDown.Click += cDown_Click;
+      // cUp
+      cUp.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+      cUp.Enabled = false;
+      cUp.FlatStyle = FlatStyle.Popup;
+      cUp.Image = (Image) resources.GetObject("cUp.Image");
+      cUp.Location = new Point(5, 328);
+      cUp.Name = "cUp";
+      cUp.Size = new Size(25, 23);
+      cUp.TabIndex = 6;
+      cUp.UseVisualStyleBackColor = true;
+      cUp.Click += cUp_Click;
+      // cDelete
+      cDelete.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+      cDelete.Enabled = false;
+      cDelete.FlatStyle = FlatStyle.Popup;
+      cDelete.Image = Properties.Resources.DeleteHS;
+      cDelete.Location = new Point(67, 328);
+      cDelete.Name = "cDelete";
+      cDelete.Size = new Size(25, 23);
+      cDelete.TabIndex = 5;
+      cDelete.UseVisualStyleBackColor = true;
+      cDelete.Click += cDelete_Click;
+      // cList
+      cList.DropDownStyle = ComboBoxStyle.DropDownList;
+      cList.FormattingEnabled = true;
+      cList.Location = new Point(5, 6);
+      cList.Name = "cList";
+      cList.Size = new Size(434, 21);
+      cList.TabIndex = 8;
+      cList.SelectedIndexChanged += cList_SelectedIndexChanged;
+      // QuickloginDialog
+      AutoScaleDimensions = new SizeF(6f, 13f);
+      AutoScaleMode = AutoScaleMode.Font;
+      ClientSize = new Size(444, 360);
+      Controls.Add(cList);
+      Controls.Add(cDown);
+      Controls.Add(cUp);
+      Controls.Add(cDelete);
+      Controls.Add(cGrid);
+      Controls.Add(cSave);
+      FormBorderStyle = FormBorderStyle.SizableToolWindow;
+      Icon = (Icon) resources.GetObject("$this.Icon");
+      Name = "QuickloginDialog";
+      Text = "Quicklogins";
+      Load += QuickloginDialog_Load;
+      ((ISupportInitialize) cGrid).EndInit();
+      ResumeLayout(false);
+    }
+  }
+}
