@@ -60,6 +60,9 @@ namespace DAoCPortal
 
                 favBrowser.Parent.Controls.Remove(favBrowser);
                 favBrowser = null;
+
+                // Mono's font scaling stretches the anchored lists over the buttons
+                AutoScale = false;
             }
 
             Menu                  = mainMenu;

@@ -1,0 +1,86 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Windows.Forms;
+
+namespace DAoCPortal.Helpers
+{
+	/// <summary>
+	/// The quicklogins of all servers, one table kept in quicklogins.xml.
+	/// </summary>
+	public static class QuickloginMgr
+	{
+		private static readonly DataTable m_Table = CreateTable();
+
+		private static string File_Quicklogins
+		{
+			get { return Support.GetFile("quicklogins.xml"); }
+		}
+
+		private static DataTable CreateTable()
+		{
+			DataTable table = new DataTable("quicklogin");
+			table.Columns.Add("SID", typeof(string));
+			table.Columns.Add("Index", typeof(int));
+			table.Columns.Add("Name", typeof(string));
+			table.Columns.Add("Account", typeof(string));
+			table.Columns.Add("Password", typeof(string));
+			table.Columns.Add("Quicklogin", typeof(string));
+			table.Columns.Add("Realm", typeof(string));
+			// SIDs compare without case: the custom list passes a server's name as typed and lower-cased
+			table.CaseSensitive = false;
+			return table;
+		}
+
+		public static void Load()
+		{
+			m_Table.Clear();
+
+			if (File.Exists(File_Quicklogins))
+				m_Table.ReadXml(File_Quicklogins);
+		}
+
+		public static void Save()
+		{
+			m_Table.AcceptChanges();
+			m_Table.WriteXml(File_Quicklogins, XmlWriteMode.WriteSchema);
+		}
+
+		/// <summary>
+		/// The quicklogins of one server (all of them for null), sorted by Index.
+		/// </summary>
+		public static BindingSource GetBindingSource(string sid)
+		{
+			return new BindingSource(new QuickloginView(sid), null);
+		}
+
+		/// <summary>
+		/// A view of one server's rows. A row added through it belongs to that server and comes last.
+		/// </summary>
+		private class QuickloginView : DataView
+		{
+			private readonly string m_SID;
+
+			public QuickloginView(string sid)
+				: base(m_Table)
+			{
+				m_SID = sid;
+				Sort = "Index";
+				if (sid != null)
+					RowFilter = "SID = '" + sid.Replace("'", "''") + "'";
+			}
+
+			public override DataRowView AddNew()
+			{
+				int index = 0;
+				foreach (DataRowView view in this)
+					index = Math.Max(index, (int)view["Index"] + 1);
+
+				DataRowView row = base.AddNew();
+				row["SID"] = m_SID;
+				row["Index"] = index;
+				return row;
+			}
+		}
+	}
+}
