@@ -51,7 +51,11 @@ namespace DAoCPortal.Helpers
 		/// </summary>
 		public static BindingSource GetBindingSource(string sid)
 		{
-			return new BindingSource(new QuickloginView(sid), null);
+			BindingSource source = new BindingSource(new QuickloginView(sid), null);
+			// Set on the binding source, which replaces the filter of the list it binds
+			if (sid != null)
+				source.Filter = "SID = '" + sid.Replace("'", "''") + "'";
+			return source;
 		}
 
 		/// <summary>
@@ -66,8 +70,6 @@ namespace DAoCPortal.Helpers
 			{
 				m_SID = sid;
 				Sort = "Index";
-				if (sid != null)
-					RowFilter = "SID = '" + sid.Replace("'", "''") + "'";
 			}
 
 			public override DataRowView AddNew()
