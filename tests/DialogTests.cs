@@ -1,0 +1,119 @@
+using System;
+using System.Data;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DAoCPortal;
+using DAoCPortal.Helpers;
+using Xunit;
+
+namespace Tests
+{
+	public class DialogTests
+	{
+		[Fact]
+		public void SavedSettingsReachConfigAndTheIniFile()
+		{
+			ConfigTests.Reset();
+			Ui.WithModals(() => new SettingsDialog().ShowDialog(), form =>
+			{
+				Ui.Get<TextBox[]>(form, "cPath")[2].Text = "/games/three";
+				Ui.Get<RadioButton[]>(form, "cActive")[2].Checked = true;
+				Ui.Get<ComboBox>(form, "cAfterConnect").Text = "Hide (+show)";
+				Ui.Get<ComboBox>(form, "cListClick").Text = "Open Launch Dialog";
+				Ui.Get<CheckBox>(form, "cAutoUpdate").Checked = false;
+				Ui.Get<CheckBox>(form, "cProxy").Checked = true;
+				Ui.Get<TextBox>(form, "cProxyIP").Text = "127.0.0.1";
+				Ui.Get<TextBox>(form, "cProxyPort").Text = "8080";
+				Ui.Get<Button[]>(form, "cColors")[3].BackColor = Color.Navy;
+				Ui.Click(form, "cSave_Click");
+			});
+
+			Assert.Equal(3, Config.ActiveClientID);
+			Assert.Equal("/games/three", Config.ActiveClient);
+			Assert.Equal("Hide (+show)", Config.AfterConnectMode);
+			Assert.Equal("Open Launch Dialog", Config.OnListClickMode);
+			Assert.False(Config.AutoUpdate);
+			Assert.True(Config.ProxyEnabled);
+			Assert.Equal(Color.Navy.ToArgb(), Config.ColorISD.ToArgb());
+			Assert.Equal(new Uri("http://127.0.0.1:8080"), MainForm.GetProxy().Address);
+
+			string ini = File.ReadAllText(Support.GetFile("daocportal.ini"));
+			Assert.Contains("3=/games/three", ini);
+			Assert.Contains("port=8080", ini);
+
+			// Cancel changes nothing
+			Ui.WithModals(() => new SettingsDialog().ShowDialog(), form => Ui.Get<TextBox>(form, "cProxyIP").Text = "10.0.0.1");
+			Assert.Equal("127.0.0.1", Config.ProxyIP);
+		}
+
+		private static string[] Descriptions(MainForm form)
+		{
+			return Ui.Get<ListView>(form, "cCustomList").Items.Cast<ListViewItem>().Select(x => x.Text + "|" + x.SubItems[1].Text + "|" + x.SubItems[2].Text).ToArray();
+		}
+
+		private static void Fill(Form dialog, string name, string description)
+		{
+			Ui.Get<TextBox>(dialog, "cName").Text = name;
+			Ui.Get<TextBox>(dialog, "cDescription").Text = description;
+			Ui.Get<TextBox>(dialog, "cIP").Text = "127.0.0.1";
+			Ui.Get<TextBox>(dialog, "cPort").Text = "10400";
+			Ui.Click(dialog, "cSave_Click");
+		}
+
+		[Fact]
+		public void CustomServersAreAddedEditedAndRemoved()
+		{
+			File.Delete(Support.GetFile("customlist.xml"));
+			var form = new MainForm();
+			Ui.WithModals(() => Ui.Click(form, "addServerToolStripMenuItem_Click"), dialog => Fill(dialog, "Home", "my shard"));
+			Ui.WithModals(() => Ui.Click(form, "addServerToolStripMenuItem_Click"), dialog => Fill(dialog, "Away", "other"));
+			// a cancelled dialog adds nothing
+			Ui.WithModals(() => Ui.Click(form, "addServerToolStripMenuItem_Click"));
+			Assert.Equal(new[] { "Home|my shard|127.0.0.1", "Away|other|127.0.0.1" }, Descriptions(form));
+
+			var list = Ui.Get<ListView>(form, "cCustomList");
+			Assert.NotEqual(IntPtr.Zero, list.Handle);
+			list.Items[1].Selected = true;
+			Ui.WithModals(() => Ui.Click(form, "editServerToolStripMenuItem_Click"), dialog =>
+			{
+				Assert.Equal("Away", Ui.Get<TextBox>(dialog, "cName").Text);
+				Fill(dialog, "Away", "edited");
+			});
+			Assert.Equal(new[] { "Home|my shard|127.0.0.1", "Away|edited|127.0.0.1" }, Descriptions(form));
+
+			list.Items[0].Selected = true;
+			Ui.WithModals(() => Ui.Click(form, "removeServerToolStripMenuItem_Click"), box => box.DialogResult = DialogResult.Yes);
+			Assert.Equal(new[] { "Away|edited|127.0.0.1" }, Descriptions(form));
+			Assert.DoesNotContain("Home", File.ReadAllText(Support.GetFile("customlist.xml")));
+		}
+
+		[Fact]
+		public void LaunchDialogConnectsAndWritesItsShortcut()
+		{
+			ConfigTests.Reset("[client]\n1=/games/one\nactive=1\n");
+			ServerMgr.Set("SID->IP", "7", "127.0.0.7:10307");
+			ServerMgr.Set("SID->Name", "7", "Seven Test");
+			QuickloginMgrTests.Reset(new[] { "7", "0", "Main", "bob", "pw", "Bob", "mid" });
+			string log = Ui.RecordingProgram("connect.exe");
+
+			var dialog = new UrlHandlerDialog(new[] { "daoc://sid::7/" });
+			Assert.Equal("Seven Test", Ui.Get<Label>(dialog, "cServer").Text);
+			Ui.Get<ComboBox>(dialog, "cQuicklogin").SelectedIndex = 1;
+			Ui.Click(dialog, "cConnect_Click");
+			Assert.Equal(new[] { "/games/one", "127.0.0.7:10307", "bob", "pw", "Bob 2" }, Ui.RecordedArgs(log));
+
+			string shortcut = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory), "Seven Test.url");
+			Ui.Click(dialog, "cShortcut_Click");
+			try
+			{
+				Assert.Equal("[InternetShortcut]\r\nURL=daoc://sid::7/\r\n", File.ReadAllText(shortcut));
+			}
+			finally
+			{
+				File.Delete(shortcut);
+			}
+		}
+	}
+}
