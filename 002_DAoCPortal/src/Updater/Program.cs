@@ -1,3 +1,5 @@
+using System.Windows.Forms;
+
 namespace DAoCPortal.Updater
 {
 	/// <summary>
@@ -10,8 +12,10 @@ namespace DAoCPortal.Updater
 		{
 			var form = DAoCPortal.Program.Form;
 
+			// Queued to the form's thread, so that the answer and its message box come back there
+			// (under Mono, Invoke while the form loads runs on the calling thread).
 			if (form != null)
-				form.CheckUpdate();
+				form.BeginInvoke(new MethodInvoker(form.CheckUpdate));
 		}
 	}
 }
