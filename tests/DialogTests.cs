@@ -90,6 +90,28 @@ namespace Tests
 		}
 
 		[Fact]
+		public void QuickloginDialogMovesDeletesAndSaves()
+		{
+			QuickloginMgrTests.Reset(new[] { "4", "0", "First", "a", "", "", "" }, new[] { "4", "1", "Second", "b", "", "", "" },
+				new[] { "4", "2", "Third", "c", "", "", "" });
+			Ui.WithModals(() => new QuickloginDialog("4").ShowDialog(), dialog =>
+			{
+				var grid = Ui.Get<DataGridView>(dialog, "cGrid");
+				grid.ClearSelection();
+				grid.Rows[2].Selected = true;
+				Ui.Click(dialog, "cUp_Click");
+				grid.ClearSelection();
+				grid.Rows[0].Selected = true;
+				Ui.Click(dialog, "cDelete_Click");
+				Ui.Click(dialog, "button1_Click");
+			});
+
+			QuickloginMgr.Load();
+			var rows = QuickloginMgr.GetBindingSource("4").List.Cast<DataRowView>();
+			Assert.Equal(new[] { "Third|1", "Second|2" }, rows.Select(x => x["Name"] + "|" + x["Index"]));
+		}
+
+		[Fact]
 		public void LaunchDialogConnectsAndWritesItsShortcut()
 		{
 			ConfigTests.Reset("[client]\n1=/games/one\nactive=1\n");

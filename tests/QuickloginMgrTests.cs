@@ -37,6 +37,9 @@ namespace Tests
 		public void QuickloginsSurviveSaveAndLoad()
 		{
 			Reset(new[] { "1", "0", "Main", "bob", "pw", "Bob", "alb" });
+			// a blank row, as Mono's grid leaves one, is not saved
+			var blank = (DataRowView)QuickloginMgr.GetBindingSource("1").AddNew();
+			blank.EndEdit();
 			QuickloginMgr.Save();
 			var unsaved = (DataRowView)QuickloginMgr.GetBindingSource("1").AddNew();
 			unsaved.EndEdit();

@@ -100,8 +100,9 @@ namespace DAoCPortal
           row2.Cells["Index"].Value = (int) (row1.Cells["Index"].Value = row2.Cells["Index"].Value) + (down ? -1 : 1);
         }
       }
-      // Re-sorts in the current direction so the rows appear in their new Index order.
-      cGrid.Sort(cGrid.SortedColumn,
+      // Re-sorts in the current direction so the rows appear in their new Index order. Mono's grid
+      // names no sorted column for a sorted source, whose order is by Index.
+      cGrid.Sort(cGrid.SortedColumn ?? cGrid.Columns["Index"],
         cGrid.SortOrder == SortOrder.Descending ? ListSortDirection.Descending : ListSortDirection.Ascending);
       cGrid.ClearSelection();
     }
@@ -147,10 +148,11 @@ namespace DAoCPortal
 
     private void cDelete_Click(object sender, EventArgs e)
     {
+      // The row is deleted from the bound list: Mono's grid does not remove a bound row.
       foreach (DataGridViewRow selectedRow in cGrid.SelectedRows)
       {
         if (!selectedRow.IsNewRow)
-          cGrid.Rows.Remove(selectedRow);
+          ((DataRowView) selectedRow.DataBoundItem).Delete();
       }
     }
 

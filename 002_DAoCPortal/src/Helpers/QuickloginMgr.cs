@@ -11,6 +11,7 @@ namespace DAoCPortal.Helpers
 	public static class QuickloginMgr
 	{
 		private static readonly DataTable m_Table = CreateTable();
+		private static DataRowView m_Added;
 
 		private static string File_Quicklogins
 		{
@@ -40,8 +41,16 @@ namespace DAoCPortal.Helpers
 				m_Table.ReadXml(File_Quicklogins);
 		}
 
+		/// <summary>
+		/// The row that is still being added is kept; blank rows, which Mono's grid commits when a
+		/// new row is entered, are dropped.
+		/// </summary>
 		public static void Save()
 		{
+			if (m_Added != null && m_Added.IsNew)
+				m_Added.EndEdit();
+			foreach (DataRow row in m_Table.Select("ISNULL(Name, '') = '' AND ISNULL(Account, '') = ''"))
+				row.Delete();
 			m_Table.AcceptChanges();
 			m_Table.WriteXml(File_Quicklogins, XmlWriteMode.WriteSchema);
 		}
@@ -81,6 +90,7 @@ namespace DAoCPortal.Helpers
 				DataRowView row = base.AddNew();
 				row["SID"] = m_SID;
 				row["Index"] = index;
+				m_Added = row;
 				return row;
 			}
 		}
