@@ -165,8 +165,8 @@ namespace DAoCPortal
       cPatcher.FlatStyle = FlatStyle.Popup;
       cPatcher.Location = new Point(50, 166);
       cPatcher.Name = "cPatcher";
-      cPatcher.Size = new Size(150, 23);
-      cPatcher.Text = "Run Patcher (active client)";
+      cPatcher.Size = new Size(110, 23);
+      cPatcher.Text = "Run Patcher";
       cPatcher.Click += cPatcher_Click;
       gClients.Controls.Add(cPatcher);
       // gBehaviour

@@ -139,15 +139,15 @@ namespace DAoCPortal
       cConnect.FlatStyle = FlatStyle.Popup;
       cConnect.Location = new Point(86, 118);
       cConnect.Name = "cConnect";
-      cConnect.Size = new Size(90, 23);
+      cConnect.Size = new Size(78, 23);
       cConnect.TabIndex = 3;
       cConnect.Text = "&Connect";
       cConnect.Click += cConnect_Click;
       // cShortcut
       cShortcut.FlatStyle = FlatStyle.Popup;
-      cShortcut.Location = new Point(182, 118);
+      cShortcut.Location = new Point(170, 118);
       cShortcut.Name = "cShortcut";
-      cShortcut.Size = new Size(94, 23);
+      cShortcut.Size = new Size(106, 23);
       cShortcut.TabIndex = 4;
       cShortcut.Text = "Create &Shortcut";
       cShortcut.Click += cShortcut_Click;
