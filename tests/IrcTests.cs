@@ -25,10 +25,11 @@ namespace Tests
 		{
 			ConfigTests.Reset();
 			m_Listener.Start();
-			m_Form = new MainForm();
+			string port = ((IPEndPoint)m_Listener.LocalEndpoint).Port.ToString();
+			m_Form = MainFormTests.LoadedForm(MainFormTests.ServerList.Replace("127.0.0.1:6667", "127.0.0.1:" + port));
 			m_Form.CreateControl();
 			m_Form.ircServer.Text = "127.0.0.1";
-			m_Form.ircPort.Text = ((IPEndPoint)m_Listener.LocalEndpoint).Port.ToString();
+			m_Form.ircPort.Text = port;
 			m_Form.ircNick.Text = "tester";
 			m_Form.ircChan.Text = "#test";
 		}
@@ -46,9 +47,9 @@ namespace Tests
 			get { return Ui.Get<IRCClient>(m_Form, "ircClient"); }
 		}
 
-		private void Connect()
+		private void Connect(string handler = "ircConnect_Click")
 		{
-			Ui.Click(m_Form, "ircConnect_Click");
+			Ui.Click(m_Form, handler);
 			m_Server = m_Listener.AcceptTcpClient();
 			m_In = new StreamReader(m_Server.GetStream());
 			m_Out = new StreamWriter(m_Server.GetStream()) { NewLine = "\r\n", AutoFlush = true };
@@ -188,6 +189,23 @@ namespace Tests
 			WaitText("*** Disconnected.");
 			Ui.WaitFor(() => m_Form.ircConnect.Text == "Connect", "the button");
 			Assert.False(Client.Connected);
+		}
+
+		[Fact]
+		public void ConnectToIrcOfAServerFillsTheFieldsAndJoins()
+		{
+			m_Form.ircServer.Text = m_Form.ircPort.Text = m_Form.ircChan.Text = "";
+			var list = Ui.Get<ListView>(m_Form, "cServerList");
+			Assert.NotEqual(IntPtr.Zero, list.Handle);
+			list.Items[0].Selected = true;
+
+			Connect("connectToIRCToolStripMenuItem_Click");
+			Assert.Equal("127.0.0.1", m_Form.ircServer.Text);
+			Assert.Equal("camlann", m_Form.ircChan.Text);
+			Expect("NICK tester");
+			Expect("USER chatclient.example daocportal 127.0.0.1 :tester");
+			Send(":irc.local 001 tester :Welcome");
+			Expect("JOIN #camlann");
 		}
 
 		[Fact]

@@ -19,11 +19,11 @@ namespace Tests
 		/// <summary>
 		/// A main form, not shown, with the server list above loaded.
 		/// </summary>
-		public static MainForm LoadedForm()
+		public static MainForm LoadedForm(string serverList = ServerList)
 		{
 			Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
 			string file = Path.GetTempFileName();
-			File.WriteAllText(file, ServerList);
+			File.WriteAllText(file, serverList);
 			var form = new MainForm();
 			Assert.True(form.LoadServerlist(file));
 			File.Delete(file);
