@@ -53,7 +53,16 @@ namespace DAoCPortal
 
       Color[] colors = { Config.ColorSPA, Config.ColorSPB, Config.ColorIBG, Config.ColorISD, Config.ColorIST, Config.ColorIEN };
       for (int i = 0; i < colors.Length; i++)
-        cColors[i].BackColor = colors[i];
+        SetColor(cColors[i], colors[i]);
+    }
+
+    /// <summary>
+    /// A colour button shows its colour, with its name readable on it.
+    /// </summary>
+    private static void SetColor(Button button, Color color)
+    {
+      button.BackColor = color;
+      button.ForeColor = color.GetBrightness() < 0.5f ? Color.White : Color.Black;
     }
 
     private int SelectedClient
@@ -64,7 +73,7 @@ namespace DAoCPortal
     private void cPath_TextChanged(object sender, EventArgs e)
     {
       int i = Array.IndexOf(cPath, sender);
-      cValid[i].Text = cPath[i].Text.Length == 0 ? "" : Client.IsValidClient(cPath[i].Text) ? "OK" : "camelot.exe missing";
+      cValid[i].Text = cPath[i].Text.Length == 0 ? "" : Client.IsValidClient(cPath[i].Text) ? "OK" : "no camelot.exe";
       cValid[i].ForeColor = cValid[i].Text == "OK" ? Color.Green : Color.Red;
     }
 
@@ -81,7 +90,7 @@ namespace DAoCPortal
       {
         dialog.Color = button.BackColor;
         if (dialog.ShowDialog(this) == DialogResult.OK)
-          button.BackColor = dialog.Color;
+          SetColor(button, dialog.Color);
       }
     }
 
