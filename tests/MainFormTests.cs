@@ -51,6 +51,15 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AccountLabelsAreHighEnoughForTheirFont()
+		{
+			// Mono draws no text in a label lower than its font
+			var form = new MainForm();
+			foreach (string name in new[] { "label1", "label2" })
+				Assert.True(Ui.Get<Label>(form, name).Height >= Ui.Get<Label>(form, name).Font.Height, name);
+		}
+
+		[Fact]
 		public void SortingByPlayersSortsNumbers()
 		{
 			MainForm form = LoadedForm();

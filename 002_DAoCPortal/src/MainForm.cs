@@ -63,6 +63,8 @@ namespace DAoCPortal
 
                 // Mono's font scaling stretches the anchored lists over the buttons
                 AutoScale = false;
+                // Mono's font draws no text in a label 12 pixels high
+                label1.Height = label2.Height = label10.Height;
             }
 
             Menu                  = mainMenu;
