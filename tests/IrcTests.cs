@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -169,10 +170,37 @@ namespace Tests
 			WaitText("*** Unknown Command: /what - Try /help");
 			Assert.Contains("*** /channel <CHANNEL> - Switches to the specified channel", m_Form.ircText.Text);
 			Assert.Contains("*** /msg <NICK or CHAN> <MESSAGE> - Sends a message to the specified user or channel", m_Form.ircText.Text);
+		}
 
-			m_Form.ircNick.Text = "newnick";
-			Ui.Call(m_Form, "ircNick_KeyUp", m_Form.ircNick, new KeyEventArgs(Keys.Return));
-			Expect("NICK newnick");
+		// Steps that type the text into the focused box, then Enter once the box shows it (Mono queues
+		// the characters behind the keys), and read the line that it sends.
+		private Func<bool>[] TypeLine(TextBox box, string text, string line)
+		{
+			return new Func<bool>[]
+			{
+				() => { SendKeys.Send(text); return true; },
+				() => box.Text == text,
+				() => { SendKeys.Send("{ENTER}"); return true; },
+				() => { Expect(line); Assert.True(box.Focused, "the focus stays in the box"); return true; }
+			};
+		}
+
+		[Fact]
+		public void EnterSendsTheLineOrTheNickAndKeepsTheFocus()
+		{
+			Join();
+			// shown without its Load, which fetches the lists
+			m_Form.Load -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), m_Form, "MainFormLoad");
+			var steps = new List<Func<bool>>
+			{
+				() => { Ui.Activate(m_Form); Ui.Get<TabControl>(m_Form, "tabControl1").SelectedIndex = 3; return true; },
+				() => m_Form.Text.EndsWith(" - IRC") && m_Form.ircInput.Focus()
+			};
+			steps.AddRange(TypeLine(m_Form.ircInput, "one", "PRIVMSG #test :one"));
+			steps.AddRange(TypeLine(m_Form.ircInput, "two", "PRIVMSG #test :two"));
+			steps.Add(() => { m_Form.ircNick.Clear(); return m_Form.ircNick.Focus(); });
+			steps.AddRange(TypeLine(m_Form.ircNick, "newnick", "NICK newnick"));
+			Ui.RunSteps(m_Form, steps);
 		}
 
 		[Fact]

@@ -84,6 +84,54 @@ namespace Tests
 		}
 
 		/// <summary>
+		/// Gives a shown form the X input focus, as a window manager does, so that SendKeys types into it.
+		/// </summary>
+		public static void Activate(Form form)
+		{
+			Type x11 = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUIX11");
+			MethodInfo focus = x11.GetMethod("XSetInputFocus", BindingFlags.Static | BindingFlags.NonPublic);
+			focus.Invoke(null, new[] { x11.GetField("DisplayHandle", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null),
+				form.Handle, Enum.ToObject(focus.GetParameters()[2].ParameterType, 0), IntPtr.Zero });
+			WaitFor(() => Form.ActiveForm == form, "the active form");
+		}
+
+		/// <summary>
+		/// Shows the form modally and runs the steps from its message loop, which hands the keys
+		/// through the form's key processing (Application.DoEvents does not). A step that returns
+		/// false runs again; fails after ten seconds.
+		/// </summary>
+		public static void RunSteps(Form form, IEnumerable<Func<bool>> steps)
+		{
+			var queue = new Queue<Func<bool>>(steps);
+			Exception error = null;
+			DateTime end = DateTime.Now.AddSeconds(10);
+			var timer = new System.Windows.Forms.Timer { Interval = 50 };
+			timer.Tick += delegate
+			{
+				timer.Stop();
+				try
+				{
+					Assert.True(DateTime.Now < end, "timed out, " + queue.Count + " steps left");
+					if (queue.Peek()())
+						queue.Dequeue();
+				}
+				catch (Exception e)
+				{
+					error = e;
+				}
+				if (error == null && queue.Count > 0)
+					timer.Start();
+				else
+					form.Close();
+			};
+			timer.Start();
+			form.ShowDialog();
+			timer.Dispose();
+			if (error != null)
+				throw error;
+		}
+
+		/// <summary>
 		/// Writes a connect.exe (or another name) into a new folder on PATH that records its
 		/// arguments, one per line, to a log file beside it. Returns the log's path.
 		/// </summary>

@@ -1381,7 +1381,8 @@ namespace DAoCPortal
         private void IRCTabPage_Layout(object sender, LayoutEventArgs e)
         {
             Text = GetFormTitle + " - IRC";
-            AcceptButton = ircSend;
+            // Mono's accept button takes the focus, and so the Enter key's KeyUp, from the input and nick boxes
+            AcceptButton = Tools.IsLinux() ? null : ircSend;
         }
 
         private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
