@@ -89,26 +89,108 @@ namespace Tests
 			Assert.DoesNotContain("Home", File.ReadAllText(Support.GetFile("customlist.xml")));
 		}
 
+		private static string[] SavedQuicklogins(string sid)
+		{
+			QuickloginMgr.Load();
+			return QuickloginMgr.GetBindingSource(sid).List.Cast<DataRowView>().Select(x => x["Name"] + "|" + x["Index"]).ToArray();
+		}
+
+		// Shows a server's quicklogin dialog and hands its grid to the action, then unbinds the grid,
+		// which would go on following the shared table after the dialog is closed
+		private static void EditQuicklogins(string sid, Action<DataGridView> action)
+		{
+			var dialog = new QuickloginDialog(sid);
+			var grid = Ui.Get<DataGridView>(dialog, "cGrid");
+			Ui.WithModals(() => dialog.ShowDialog(), form => action(grid));
+			grid.DataSource = null;
+		}
+
+		private static void Select(DataGridView grid, int row, string handler)
+		{
+			grid.ClearSelection();
+			grid.Rows[row].Selected = true;
+			Ui.Click(grid.FindForm(), handler);
+		}
+
+		// Clicks the row's Description cell, through the grid's mouse handling
+		private static void Click(DataGridView grid, int row)
+		{
+			Rectangle cell = grid.GetCellDisplayRectangle(grid.Columns["Name"].Index, row, false);
+			Ui.Call(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, cell.X + 5, cell.Y + 5, 0));
+		}
+
+		// Types into the current cell as a key does, through the grid's editing control
+		private static void Type(DataGridView grid, string text)
+		{
+			grid.BeginEdit(true);
+			grid.EditingControl.Text = text;
+			grid.NotifyCurrentCellDirty(true);
+		}
+
 		[Fact]
 		public void QuickloginDialogMovesDeletesAndSaves()
 		{
 			QuickloginMgrTests.Reset(new[] { "4", "0", "First", "a", "", "", "" }, new[] { "4", "1", "Second", "b", "", "", "" },
 				new[] { "4", "2", "Third", "c", "", "", "" });
-			Ui.WithModals(() => new QuickloginDialog("4").ShowDialog(), dialog =>
+			EditQuicklogins("4", grid =>
 			{
-				var grid = Ui.Get<DataGridView>(dialog, "cGrid");
-				grid.ClearSelection();
-				grid.Rows[2].Selected = true;
-				Ui.Click(dialog, "cUp_Click");
-				grid.ClearSelection();
-				grid.Rows[0].Selected = true;
-				Ui.Click(dialog, "cDelete_Click");
-				Ui.Click(dialog, "button1_Click");
+				Select(grid, 2, "cUp_Click");
+				Select(grid, 1, "cUp_Click");
+				Select(grid, 0, "cDown_Click");
+				Select(grid, 2, "cDelete_Click");
+				Ui.Click(grid.FindForm(), "button1_Click");
 			});
 
-			QuickloginMgr.Load();
-			var rows = QuickloginMgr.GetBindingSource("4").List.Cast<DataRowView>();
-			Assert.Equal(new[] { "Third|1", "Second|2" }, rows.Select(x => x["Name"] + "|" + x["Index"]));
+			Assert.Equal(new[] { "First|0", "Third|1" }, SavedQuicklogins("4"));
+		}
+
+		[Fact]
+		public void QuickloginDialogAddsAndMovesARowWithNoBlankOne()
+		{
+			QuickloginMgrTests.Reset(new[] { "4", "0", "First", "a", "", "", "" }, new[] { "4", "1", "Second", "b", "", "", "" });
+			EditQuicklogins("4", grid =>
+			{
+				// a click into the new line, with the first row current
+				Click(grid, grid.NewRowIndex);
+				Type(grid, "New");
+				grid.CurrentCell = grid.CurrentRow.Cells["Account"];
+				Type(grid, "n");
+				grid.CurrentCell = grid.CurrentRow.Cells["Password"];
+				Assert.Equal(new[] { "First", "Second", "New" }, ((BindingSource)grid.DataSource).List.Cast<DataRowView>().Select(x => x["Name"]));
+				Select(grid, 2, "cUp_Click");
+				Assert.Equal(new[] { "First", "New", "Second" }, ((BindingSource)grid.DataSource).List.Cast<DataRowView>().Select(x => x["Name"]));
+				Ui.Click(grid.FindForm(), "button1_Click");
+			});
+
+			Assert.Equal(new[] { "First|0", "New|1", "Second|2" }, SavedQuicklogins("4"));
+		}
+
+		[Fact]
+		public void QuickloginDialogAddsTheFirstRowOfAServer()
+		{
+			QuickloginMgrTests.Reset();
+			EditQuicklogins("9", grid =>
+			{
+				Click(grid, grid.NewRowIndex);
+				Type(grid, "Solo");
+				grid.CurrentCell = grid.CurrentRow.Cells["Account"];
+				Ui.Click(grid.FindForm(), "button1_Click");
+			});
+
+			Assert.Equal(new[] { "Solo|0" }, SavedQuicklogins("9"));
+		}
+
+		[Fact]
+		public void QuickloginDialogSavesNoBlankRowForAnEnteredNewLine()
+		{
+			QuickloginMgrTests.Reset(new[] { "4", "1", "First", "a", "", "", "" }, new[] { "4", "2", "Second", "b", "", "", "" });
+			EditQuicklogins("4", grid =>
+			{
+				grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells["Name"];
+				Ui.Click(grid.FindForm(), "button1_Click");
+			});
+
+			Assert.Equal(new[] { "First|1", "Second|2" }, SavedQuicklogins("4"));
 		}
 
 		[Fact]

@@ -96,12 +96,16 @@ namespace DAoCPortal
           if (row2 == null)
             return;
           // Gives the selected row the neighbour's index and the neighbour that value ±1. With
-          // consecutive indexes this is a swap: moving 5 up past 4 gives 4 and 5.
-          row2.Cells["Index"].Value = (int) (row1.Cells["Index"].Value = row2.Cells["Index"].Value) + (down ? -1 : 1);
+          // consecutive indexes this is a swap: moving 5 up past 4 gives 4 and 5. The values go to the
+          // bound rows, as the first one may re-sort the list and replace the grid's rows.
+          var neighbour = (DataRowView) row2.DataBoundItem;
+          neighbour["Index"] = (int) (((DataRowView) row1.DataBoundItem)["Index"] = neighbour["Index"]) + (down ? -1 : 1);
         }
       }
-      // Re-sorts in the current direction so the rows appear in their new Index order. Mono's grid
-      // names no sorted column for a sorted source, whose order is by Index.
+      // Re-sorts in the current direction so the rows appear in their new Index order, the row
+      // being added committed first. Mono's grid names no sorted column for a sorted source, whose
+      // order is by Index.
+      ((BindingSource) cGrid.DataSource).EndEdit();
       cGrid.Sort(cGrid.SortedColumn ?? cGrid.Columns["Index"],
         cGrid.SortOrder == SortOrder.Descending ? ListSortDirection.Descending : ListSortDirection.Ascending);
       cGrid.ClearSelection();
@@ -144,6 +148,14 @@ namespace DAoCPortal
     {
       // The placeholder new row cannot be moved or deleted, so the buttons stay off for it.
       cDelete.Enabled = cUp.Enabled = cDown.Enabled = cGrid.SelectedRows.Count > 0 && !cGrid.SelectedRows[0].IsNewRow;
+    }
+
+    private void cGrid_MouseDown(object sender, MouseEventArgs e)
+    {
+      // Mono's grid keeps a new line below the row that a click on it adds only when the last row
+      // was current.
+      if (cGrid.HitTest(e.X, e.Y).RowIndex == cGrid.NewRowIndex)
+        ((BindingSource) cGrid.DataSource).MoveLast();
     }
 
     private void cDelete_Click(object sender, EventArgs e)
@@ -224,6 +236,7 @@ namespace DAoCPortal
       cGrid.TabIndex = 4;
       cGrid.DataError += cGrid_DataError;
       cGrid.SelectionChanged += cGrid_SelectionChanged;
+      cGrid.MouseDown += cGrid_MouseDown;
       // cDown
       cDown.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
       cDown.Enabled = false;

@@ -42,16 +42,16 @@ namespace DAoCPortal.Helpers
 		}
 
 		/// <summary>
-		/// The row that is still being added is kept; blank rows, which Mono's grid commits when a
-		/// new row is entered, are dropped.
+		/// The row that is still being added is kept; blank rows are dropped once the changes are
+		/// accepted, as that reset makes Mono's grid add and commit another row.
 		/// </summary>
 		public static void Save()
 		{
 			if (m_Added != null && m_Added.IsNew)
 				m_Added.EndEdit();
+			m_Table.AcceptChanges();
 			foreach (DataRow row in m_Table.Select("ISNULL(Name, '') = '' AND ISNULL(Account, '') = ''"))
 				row.Delete();
-			m_Table.AcceptChanges();
 			m_Table.WriteXml(File_Quicklogins, XmlWriteMode.WriteSchema);
 		}
 
@@ -83,6 +83,11 @@ namespace DAoCPortal.Helpers
 
 			public override DataRowView AddNew()
 			{
+				// Mono's grid adds twice when its new row is entered, which commits the first row blank
+				if (m_Added != null && m_Added.Row.RowState == DataRowState.Added && m_Added["Name"] is DBNull
+					&& m_Added["Account"] is DBNull)
+					m_Added.Row.Delete();
+
 				int index = 0;
 				foreach (DataRowView view in this)
 					index = Math.Max(index, (int)view["Index"] + 1);
