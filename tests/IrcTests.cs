@@ -122,15 +122,15 @@ namespace Tests
 			Expect("MODE #test");
 			Send(":other!o@h PART #test");
 			WaitText("* other left #test");
-			Assert.DoesNotContain("other", Users);
+			// the list follows the line in a second call to the form's thread
+			Ui.WaitFor(() => !Users.Contains("other"), "the part");
 
 			Send(":friend!f@h NICK buddy");
 			WaitText("* friend is now known as buddy");
-			Assert.Contains("buddy", Users);
-			Assert.DoesNotContain("friend", Users);
+			Ui.WaitFor(() => Users.Contains("buddy") && !Users.Contains("friend"), "the nick");
 			Send(":buddy!f@h QUIT :bye");
 			WaitText("* buddy quit IRC (bye)");
-			Assert.DoesNotContain("buddy", Users);
+			Ui.WaitFor(() => !Users.Contains("buddy"), "the quit");
 
 			Send(":irc.local 433 tester x :Nickname is already in use");
 			WaitText("*** ERROR: Nickname is already in use!");
