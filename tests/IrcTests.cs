@@ -28,7 +28,8 @@ namespace Tests
 			m_Listener.Start();
 			string port = ((IPEndPoint)m_Listener.LocalEndpoint).Port.ToString();
 			m_Form = MainFormTests.LoadedForm(MainFormTests.ServerList.Replace("127.0.0.1:6667", "127.0.0.1:" + port));
-			m_Form.CreateControl();
+			// a handle, so that the client's calls reach the controls on this thread
+			Assert.NotEqual(IntPtr.Zero, m_Form.Handle);
 			m_Form.ircServer.Text = "127.0.0.1";
 			m_Form.ircPort.Text = port;
 			m_Form.ircNick.Text = "tester";
