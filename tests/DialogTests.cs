@@ -156,9 +156,9 @@ namespace Tests
 				grid.CurrentCell = grid.CurrentRow.Cells["Account"];
 				Type(grid, "n");
 				grid.CurrentCell = grid.CurrentRow.Cells["Password"];
-				Assert.Equal(new[] { "First", "Second", "New" }, ((BindingSource)grid.DataSource).List.Cast<DataRowView>().Select(x => x["Name"]));
+				Assert.Equal(new[] { "First", "Second", "New" }, QuickloginMgrTests.Names((BindingSource)grid.DataSource));
 				Select(grid, 2, "cUp_Click");
-				Assert.Equal(new[] { "First", "New", "Second" }, ((BindingSource)grid.DataSource).List.Cast<DataRowView>().Select(x => x["Name"]));
+				Assert.Equal(new[] { "First", "New", "Second" }, QuickloginMgrTests.Names((BindingSource)grid.DataSource));
 				Ui.Click(grid.FindForm(), "button1_Click");
 			});
 

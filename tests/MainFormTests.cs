@@ -55,8 +55,8 @@ namespace Tests
 		{
 			// Mono draws no text in a label lower than its font
 			var form = new MainForm();
-			foreach (string name in new[] { "label1", "label2" })
-				Assert.True(Ui.Get<Label>(form, name).Height >= Ui.Get<Label>(form, name).Font.Height, name);
+			foreach (Label label in new[] { Ui.Get<Label>(form, "label1"), Ui.Get<Label>(form, "label2") })
+				Assert.True(label.Height >= label.Font.Height, label.Text);
 		}
 
 		[Fact]

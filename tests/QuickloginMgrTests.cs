@@ -28,7 +28,7 @@ namespace Tests
 			}
 		}
 
-		private static string[] Names(BindingSource source)
+		internal static string[] Names(BindingSource source)
 		{
 			return source.List.Cast<DataRowView>().Select(x => x["Name"].ToString()).ToArray();
 		}
