@@ -166,6 +166,33 @@ namespace Tests
 		}
 
 		[Fact]
+		public void QuickloginDialogAddsRowsOneAfterAnother()
+		{
+			QuickloginMgrTests.Reset(new[] { "4", "0", "First", "a", "", "", "" });
+			EditQuicklogins("4", grid =>
+			{
+				// no message box, such as the grid's error for a row that the list does not hold
+				Assert.Empty(Ui.WithModals(() =>
+				{
+					foreach (string name in new[] { "Second", "Third" })
+					{
+						Click(grid, grid.NewRowIndex);
+						Type(grid, name);
+						grid.CurrentCell = grid.CurrentRow.Cells["Account"];
+						Type(grid, "x");
+					}
+				}));
+				Assert.Equal(new[] { "First", "Second", "Third" }, QuickloginMgrTests.Names((BindingSource)grid.DataSource));
+				// a click on another row leaves no empty line that Up would meet
+				Click(grid, 0);
+				Select(grid, 2, "cUp_Click");
+				Ui.Click(grid.FindForm(), "button1_Click");
+			});
+
+			Assert.Equal(new[] { "First|0", "Third|1", "Second|2" }, SavedQuicklogins("4"));
+		}
+
+		[Fact]
 		public void QuickloginDialogAddsTheFirstRowOfAServer()
 		{
 			QuickloginMgrTests.Reset();
