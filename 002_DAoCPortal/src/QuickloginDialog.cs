@@ -153,11 +153,11 @@ namespace DAoCPortal
     private void cGrid_MouseDown(object sender, MouseEventArgs e)
     {
       // Mono's grid adds a row for a click on its new line only once: the row it adds is not its new
-      // line, so it never ends that add, and the click's row is added here. Mono's grid keeps a new
-      // line below the row that a click on it adds only when the last row was current. The added row
-      // is committed at once, as each commit gives Mono's grid a line more, and the lines are laid anew.
+      // line, so it never ends that add, and a row it adds no more is added here. It keeps a new line
+      // below the row that a click adds only when the last row was current. The added row is committed
+      // at once, as each commit gives Mono's grid a line more, and the lines are laid anew.
       DataGridView.HitTestInfo hit = cGrid.HitTest(e.X, e.Y);
-      if (hit.RowIndex != cGrid.NewRowIndex)
+      if (!Tools.IsLinux() || hit.RowIndex != cGrid.NewRowIndex)
         return;
       var source = (BindingSource) cGrid.DataSource;
       source.MoveLast();
