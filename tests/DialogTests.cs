@@ -131,9 +131,15 @@ namespace Tests
 		public void QuickloginDialogMovesDeletesAndSaves()
 		{
 			QuickloginMgrTests.Reset(new[] { "4", "0", "First", "a", "", "", "" }, new[] { "4", "1", "Second", "b", "", "", "" },
-				new[] { "4", "2", "Third", "c", "", "", "" });
+				new[] { "4", "2", "Third", "c", "", "", "" }, new[] { "5", "0", "Other", "d", "", "", "" });
 			EditQuicklogins("4", grid =>
 			{
+				// another server picked in the list and then this one again keeps the columns' look
+				var list = Ui.Get<ComboBox>(grid.FindForm(), "cList");
+				foreach (string sid in new[] { "(5)", "(4)" })
+					list.SelectedItem = list.Items.Cast<string>().First(x => x.StartsWith(sid));
+				Assert.Equal(new[] { "Description", "Account", "Password", "Char Name (opt.)", "Realm (opt.)" },
+					grid.Columns.Cast<DataGridViewColumn>().Where(x => x.Visible).Select(x => x.HeaderText));
 				Select(grid, 2, "cUp_Click");
 				Select(grid, 1, "cUp_Click");
 				Select(grid, 0, "cDown_Click");

@@ -140,10 +140,16 @@ namespace Tests
 			Send(":tester!t@h NICK tester2");
 			Ui.WaitFor(() => Client.Nick == "tester2", "the new nick");
 
-			// being kicked rejoins
+			// a user listed with a prefix who leaves, and a kicked user, leave the list
+			Send(":irc.local 353 tester2 = #test :+voiced kicked");
+			Ui.WaitFor(() => Users.Contains("kicked"), "the names");
+			Send(":voiced!v@h PART #test");
+			Send(":op!o@h KICK #test kicked :out");
+			Ui.WaitFor(() => !Users.Contains("+voiced") && !Users.Contains("kicked"), "the part and the kick");
+
+			// being kicked rejoins the channel, which is left already
 			Send(":op!o@h KICK #test tester2 :out");
 			WaitText("* [#test] tester2 was kicked by op (Reason: out)");
-			Expect("PART #test");
 			Expect("JOIN #test");
 		}
 

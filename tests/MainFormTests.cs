@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Windows.Forms;
 using DAoCPortal;
 using DAoCPortal.Helpers;
@@ -48,6 +50,33 @@ namespace Tests
 			Assert.Equal("There are currently 174 players on 3 servers!", Ui.Get<ToolStripStatusLabel>(form, "statusLabel").Text);
 			Assert.Equal("127.0.0.2:10301", ServerMgr.Get("SID->IP", "2"));
 			Assert.Equal("Stonehenge", ServerMgr.GetNameBySID("3"));
+		}
+
+		[Fact]
+		public void UnavailableListOffersTheLocalOne()
+		{
+			// the list server through a proxy whose port refuses
+			var closed = new TcpListener(IPAddress.Loopback, 0);
+			closed.Start();
+			ConfigTests.Reset("[proxy]\nenabled=True\nip=127.0.0.1\nport=" + ((IPEndPoint)closed.LocalEndpoint).Port + "\n");
+			closed.Stop();
+			MainForm.SetProxy();
+			string local = Support.GetFile("serverlist.xml.old");
+			File.WriteAllText(local, ServerList);
+			try
+			{
+				MainForm form = LoadedForm("<serverlist/>");
+				var titles = Ui.WithModals(() => form.DownloadList(true), box => box.DialogResult = DialogResult.No);
+				Assert.Equal(new[] { "Serverlist unavailable" }, titles);
+				Assert.Equal(3, Ui.Get<ListView>(form, "cServerList").Items.Count);
+				Assert.Equal("Using local serverlist", Ui.Get<ToolStripStatusLabel>(form, "statusLabel").Text);
+			}
+			finally
+			{
+				File.Delete(local);
+				ConfigTests.Reset();
+				MainForm.SetProxy();
+			}
 		}
 
 		[Fact]

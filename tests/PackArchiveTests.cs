@@ -51,6 +51,10 @@ namespace Tests
 			Assert.Equal(2u, archive.FindEntry("beta.bin").Size);
 			Assert.Equal("last", Encoding.UTF8.GetString(archive.FindEntry("zeta.txt").Data));
 			Assert.Null(archive.FindEntry("missing.txt"));
+
+			// a file that another reader holds open, sharing it for reading only
+			using (new FileStream(m_File, FileMode.Open, FileAccess.Read, FileShare.Read))
+				Assert.Equal("Sample pack", PackArchive.Open(m_File).Title);
 		}
 
 		[Fact]

@@ -51,7 +51,7 @@ namespace App.Archives {
                 }
 
                 // open the file
-                using ( FileStream fileStream = new FileStream( fileName, FileMode.Open ) ) {
+                using ( FileStream fileStream = new FileStream( fileName, FileMode.Open, FileAccess.Read, FileShare.Read ) ) {
                     // and let stream interface do the rest
                     ReadFrom( fileStream );
                 }

@@ -166,7 +166,6 @@ namespace DAoCPortal
         {
             WebClient client = new WebClient();
             client.Proxy = proxy;
-            client.DownloadDataAsync(new Uri(URL_MotD));
 
             client.DownloadDataCompleted += delegate(object sender, DownloadDataCompletedEventArgs e)
                 {
@@ -188,6 +187,7 @@ namespace DAoCPortal
                         DoInvoke(delegate { motdLabel.Text = "MotD update failed. "; });
                     }
                 };
+            client.DownloadDataAsync(new Uri(URL_MotD));
         }
 
         public void DownloadList(bool ask)
@@ -207,12 +207,6 @@ namespace DAoCPortal
             while (!DownloadServerlistXML(mirror) || !LoadServerlist(@file))
             {
                 mirror++;
-
-                if (mirror >= URL_ServerList.Length)
-                {
-                    MessageBox.Show("Could not download server list. Try again later.", "Connection error", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    return;
-                }
 
                 if (mirror == 1)
                 {
@@ -235,6 +229,12 @@ namespace DAoCPortal
                         });
                         return;
                     }
+                }
+
+                if (mirror >= URL_ServerList.Length)
+                {
+                    MessageBox.Show("Could not download server list. Try again later.", "Connection error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
                 }
 
                 DoInvoke(delegate { statusLabel.Text = "Downloading serverlist... (" + (mirror + 1) + ")"; motdLabel.Text = "shardhub.example is unavailable - using a mirrored server list. "; });
@@ -505,6 +505,7 @@ namespace DAoCPortal
                                                             }
                                                             catch (Exception)
                                                             {
+                                                                s.Close();
                                                                 DoInvoke(delegate { item.ImageIndex = 0; });
                                                             }
                                                         }, null);
@@ -569,6 +570,8 @@ namespace DAoCPortal
             }
             catch (Exception)
             {
+                if (IsHandleCreated)
+                    throw;
                 h.Invoke(null, EventArgs.Empty);
             }
         }
@@ -1239,7 +1242,7 @@ namespace DAoCPortal
                                             try
                                             {
                                                 if(cDesc != null)
-                                                    cDesc.Navigate(row["descurl"] + "?desc=" + row["desc"]);
+                                                    DoInvoke(delegate { cDesc.Navigate(row["descurl"] + "?desc=" + row["desc"]); });
                                                 DoInvoke(delegate(object a, EventArgs b)
                                                          {
                                                              long time;
@@ -1392,6 +1395,10 @@ namespace DAoCPortal
 
         private void cServerList_DoubleClick(object sender, EventArgs e)
         {
+            // the loading item stands in the list until the server list is loaded
+            if (onlineServerList == null)
+                return;
+
             switch(Config.OnListClickMode)
             {
                 case "Connect to IRC":

@@ -19,7 +19,7 @@ namespace DAoCPortal
     private Button cDown;
     private ComboBox cList;
 
-    private readonly string m_SelectedSID = "";
+    private string m_SelectedSID = "";
 
     public QuickloginDialog(DataRow row)
       : this(row["SID"].ToString())
@@ -193,7 +193,10 @@ namespace DAoCPortal
     {
       if (cList.SelectedItem == null || string.IsNullOrEmpty(cList.Text))
         return;
-      cGrid.DataSource = QuickloginMgr.GetBindingSource(GetSIDFromEntry(cList.Text));
+      // Binding again makes new columns, which Load hides and names once shown
+      m_SelectedSID = GetSIDFromEntry(cList.Text);
+      if (IsHandleCreated)
+        QuickloginDialog_Load(sender, e);
     }
 
     protected override void Dispose(bool disposing)

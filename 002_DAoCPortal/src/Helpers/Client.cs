@@ -48,9 +48,9 @@ namespace DAoCPortal.Helpers
 			strs.Add(user);
 			strs.Add(pw);
 			strs.Add(quicklogin);
-			// Each argument is wrapped in double quotes with its backslashes doubled, so a path
-			// with spaces stays one argument. For example, C:\Game\ becomes "C:\\Game\\".
-			string args = strs.Select(x => "\"" + x.Replace("\\", "\\\\") +"\"").Aggregate((a,b) => a + " " + b);
+			// Each argument is wrapped in double quotes with its backslashes doubled and its quotes
+			// escaped, so a path with spaces stays one argument. For example, C:\Game\ becomes "C:\\Game\\".
+			string args = strs.Select(x => "\"" + x.Replace("\\", "\\\\").Replace("\"", "\\\"") +"\"").Aggregate((a,b) => a + " " + b);
 			
 			var startInfo = new ProcessStartInfo("connect.exe", args);
 			startInfo.UseShellExecute = false;

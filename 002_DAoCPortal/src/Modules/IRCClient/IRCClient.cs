@@ -216,7 +216,7 @@ namespace DAoCPortal.Modules.IRCClient
 			LogEnv(nick + " left " + location);
 			m_Form.DoInvoke(delegate
                         	{
-                        		m_Form.ircUsers.Items.Remove(nick);
+                        		UserlistRemove(nick);
                         	});
 		}
 
@@ -227,7 +227,7 @@ namespace DAoCPortal.Modules.IRCClient
 			LogEnv(old + " is now known as " + nick);
 			m_Form.DoInvoke(delegate
 			{
-				m_Form.ircUsers.Items.Remove(old);
+				UserlistRemove(old);
 				if(!UserlistContains(nick))
 					m_Form.ircUsers.Items.Add(nick);
 			});
@@ -240,7 +240,7 @@ namespace DAoCPortal.Modules.IRCClient
 			LogEnv(nick + " quit IRC (" + msg + ")");
 			m_Form.DoInvoke(delegate
 			{
-				m_Form.ircUsers.Items.Remove(nick);
+				UserlistRemove(nick);
 			});
 		}
 
@@ -248,10 +248,17 @@ namespace DAoCPortal.Modules.IRCClient
 		{
 			base.OnKick(source, target, reason, location);
 			LogEnv("[" + location + "] " + target + " was kicked by " + Mask(source).Nick + " (Reason: " + reason + ")");
+			m_Form.DoInvoke(delegate
+			{
+				UserlistRemove(target);
+			});
 
-			// When we are the one kicked, DoJoin rejoins the channel.
+			// When we are the one kicked, DoJoin rejoins the channel, which we have left already.
 			if(target == Nick)
+			{
+				m_CurrentChan = "";
 				DoJoin(location);
+			}
 		}
 
 		public override void OnDisconnect()
@@ -393,14 +400,16 @@ namespace DAoCPortal.Modules.IRCClient
 		}
 
 		/// <summary>
-		/// Strip removes IRC formatting codes. After \x03, state 1 skips foreground digits and a
-		/// comma switches to state 2 for background digits. For example, "\x0304,12hi" becomes
-		/// "hi". A comma with no digits after it is also dropped: "\x0304,hi" becomes "hi".
+		/// Strip removes IRC formatting codes. After \x03, state 1 skips up to two foreground digits
+		/// and a comma switches to state 2 for up to two background digits. For example,
+		/// "\x0304,12hi" becomes "hi" and "\x03042024" becomes "2024". A comma with no digits after
+		/// it is also dropped: "\x0304,hi" becomes "hi".
 		/// </summary>
 		public string Strip(string str)
 		{
 			string ret = "";
 			int state = 0;
+			int digits = 0;
 
 			for (int i = 0; i < str.Length; i++)
 			{
@@ -409,11 +418,12 @@ namespace DAoCPortal.Modules.IRCClient
 				int num;
 				if(state == 1)
 				{
-					if(int.TryParse(c.ToString(), out num))
+					if(digits++ < 2 && int.TryParse(c.ToString(), out num))
 						continue;
 					else if(c == ',')
 					{
 						state++;
+						digits = 0;
 						continue;
 					}
 					else
@@ -421,7 +431,7 @@ namespace DAoCPortal.Modules.IRCClient
 				}
 				else if(state == 2)
 				{
-					if (int.TryParse(c.ToString(), out num))
+					if (digits++ < 2 && int.TryParse(c.ToString(), out num))
 						continue;
 					else
 						state= 0;
@@ -437,6 +447,7 @@ namespace DAoCPortal.Modules.IRCClient
 
 					case '\x03':	// Color on/off
 						state = 1;
+						digits = 0;
 						break;
 
 					default:
@@ -455,6 +466,16 @@ namespace DAoCPortal.Modules.IRCClient
 			if(str.StartsWith("@") || str.StartsWith("+"))
 				return str.Substring(1);
 			return str;
+		}
+
+		/// <summary>
+		/// Removes the entry of a nick, matched as in UserlistContains.
+		/// </summary>
+		public void UserlistRemove(string nick)
+		{
+			for(int i = m_Form.ircUsers.Items.Count - 1; i >= 0; i--)
+				if(StripNick(m_Form.ircUsers.Items[i].ToString().ToLower()) == StripNick(nick.ToLower()))
+					m_Form.ircUsers.Items.RemoveAt(i);
 		}
 
 		public bool UserlistContains(string nick)
