@@ -193,10 +193,13 @@ namespace DAoCPortal
     {
       if (cList.SelectedItem == null || string.IsNullOrEmpty(cList.Text))
         return;
-      // Binding again makes new columns, which Load hides and names once shown
-      m_SelectedSID = GetSIDFromEntry(cList.Text);
+      // Once shown, binding again makes new columns, which Load hides and names; until then Load
+      // binds the SID that the dialog was opened for
       if (IsHandleCreated)
+      {
+        m_SelectedSID = GetSIDFromEntry(cList.Text);
         QuickloginDialog_Load(sender, e);
+      }
     }
 
     protected override void Dispose(bool disposing)
