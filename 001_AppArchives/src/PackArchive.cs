@@ -2,9 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
+using System.IO.Hashing;
 using System.Text;
 using App.Text;
-using Hashing;
 
 namespace App.Archives {
     /// <summary>
@@ -109,7 +109,7 @@ namespace App.Archives {
             byte[] buf = reader.ReadBytes( ( int )( reader.BaseStream.Length - reader.BaseStream.Position ) );
 
             // check CRC values
-            if ( Crc32.Compute( rd ) != checkRd ) {
+            if ( Crc32.HashToUInt32( rd ) != checkRd ) {
                 throw new IOException( TextTable.TextEntry150() );
             }
 
@@ -144,7 +144,7 @@ namespace App.Archives {
                 Array.Copy( buf, position, compressedBuffer, 0, compressedLength );
 
                 // check the checkbuffer buffer
-                if ( Crc32.Compute( compressedBuffer ) != checkBuff ) {
+                if ( Crc32.HashToUInt32( compressedBuffer ) != checkBuff ) {
                     throw new IOException( TextTable.TextEntry151() + name );
                 }
 
