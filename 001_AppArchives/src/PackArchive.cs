@@ -31,9 +31,9 @@ namespace App.Archives {
         private PackArchive() { }
 
         public static PackArchive Open(string fileName) {
-            PackArchive byteArray = new PackArchive();
-            byteArray.LoadFile( fileName );
-            return byteArray;
+            PackArchive archive = new PackArchive();
+            archive.LoadFile( fileName );
+            return archive;
         }
 
         /// <summary>
@@ -77,15 +77,15 @@ namespace App.Archives {
             reader.ReadByte();
 
             // read header, each byte masked with its index
-            byte[] salt = new byte[ 16 ];
-            for ( int i = 0; i < salt.Length; i++ ) {
-                salt[ i ] = ( byte )( reader.ReadByte() ^ i );
+            byte[] header = new byte[ 16 ];
+            for ( int i = 0; i < header.Length; i++ ) {
+                header[ i ] = ( byte )( reader.ReadByte() ^ i );
             }
 
-            UInt32 checkRd = salt[ 0 ] + ( ( UInt32 )salt[ 1 ] << 8 ) + ( ( UInt32 )salt[ 2 ] << 16 ) + ( ( UInt32 )salt[ 3 ] << 24 );
-            UInt32 metaDataLength = salt[ 4 ] + ( ( UInt32 )salt[ 5 ] << 8 ) + ( ( UInt32 )salt[ 6 ] << 16 ) + ( ( UInt32 )salt[ 7 ] << 24 );
-            UInt32 commentLength = salt[ 8 ] + ( ( UInt32 )salt[ 9 ] << 8 ) + ( ( UInt32 )salt[ 10 ] << 16 ) + ( ( UInt32 )salt[ 11 ] << 24 );
-            UInt32 numResources = salt[ 12 ] + ( ( UInt32 )salt[ 13 ] << 8 ) + ( ( UInt32 )salt[ 14 ] << 16 ) + ( ( UInt32 )salt[ 15 ] << 24 );
+            UInt32 metaDataCrc = header[ 0 ] + ( ( UInt32 )header[ 1 ] << 8 ) + ( ( UInt32 )header[ 2 ] << 16 ) + ( ( UInt32 )header[ 3 ] << 24 );
+            UInt32 metaDataLength = header[ 4 ] + ( ( UInt32 )header[ 5 ] << 8 ) + ( ( UInt32 )header[ 6 ] << 16 ) + ( ( UInt32 )header[ 7 ] << 24 );
+            UInt32 commentLength = header[ 8 ] + ( ( UInt32 )header[ 9 ] << 8 ) + ( ( UInt32 )header[ 10 ] << 16 ) + ( ( UInt32 )header[ 11 ] << 24 );
+            UInt32 numResources = header[ 12 ] + ( ( UInt32 )header[ 13 ] << 8 ) + ( ( UInt32 )header[ 14 ] << 16 ) + ( ( UInt32 )header[ 15 ] << 24 );
 
             // the declared lengths must fit in what is left of the stream
             long remaining = reader.BaseStream.Length - reader.BaseStream.Position;
@@ -94,27 +94,27 @@ namespace App.Archives {
             }
 
             // read comment information
-            byte[] con = reader.ReadBytes( ( int )commentLength );
+            byte[] compressedComment = reader.ReadBytes( ( int )commentLength );
 
             // decompress raw data
-            byte[] decCon = Decompress( con );
+            byte[] decompressedComment = Decompress( compressedComment );
 
             // save comment
-            Title = Encoding.GetString( decCon, 0, decCon.Length );
+            Title = Encoding.GetString( decompressedComment, 0, decompressedComment.Length );
 
 
             // read raw metadata/resources
-            byte[] rd = reader.ReadBytes( ( int )metaDataLength );
+            byte[] compressedMetaData = reader.ReadBytes( ( int )metaDataLength );
             // Now we read all the compress assets from buffer, which should be the rest of the file
             byte[] buf = reader.ReadBytes( ( int )( reader.BaseStream.Length - reader.BaseStream.Position ) );
 
             // check CRC values
-            if ( Crc32.HashToUInt32( rd ) != checkRd ) {
+            if ( Crc32.HashToUInt32( compressedMetaData ) != metaDataCrc ) {
                 throw new IOException( TextTable.TextEntry150() );
             }
 
             // decompress resources/metadata
-            byte[] metaData = Decompress( rd );
+            byte[] metaData = Decompress( compressedMetaData );
 
             if ( ( ulong )numResources * MetaDataBlockSize > ( ulong )metaData.Length ) {
                 throw new IOException( TextTable.TextEntry150() );
@@ -134,7 +134,7 @@ namespace App.Archives {
                 uint uncompressedLength = br.ReadUInt32();
                 uint position = br.ReadUInt32();
                 uint compressedLength = br.ReadUInt32();
-                uint checkBuff = br.ReadUInt32();
+                uint entryCrc = br.ReadUInt32();
 
                 if ( ( ulong )position + compressedLength > ( ulong )buf.Length ) {
                     throw new IOException( TextTable.TextEntry151() + name );
@@ -143,8 +143,8 @@ namespace App.Archives {
                 byte[] compressedBuffer = new byte[ compressedLength ];
                 Array.Copy( buf, position, compressedBuffer, 0, compressedLength );
 
-                // check the checkbuffer buffer
-                if ( Crc32.HashToUInt32( compressedBuffer ) != checkBuff ) {
+                // check the entry's CRC
+                if ( Crc32.HashToUInt32( compressedBuffer ) != entryCrc ) {
                     throw new IOException( TextTable.TextEntry151() + name );
                 }
 
