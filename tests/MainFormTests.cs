@@ -94,9 +94,9 @@ namespace Tests
 			MainForm form = LoadedForm();
 			var list = Ui.Get<ListView>(form, "cServerList");
 
-			Ui.Call(form, "listView1_ColumnClick", list, new ColumnClickEventArgs(1));
+			Ui.Call(form, "cServerList_ColumnClick", list, new ColumnClickEventArgs(1));
 			Assert.Equal(new[] { "120", "45", "9" }, Column(list, 1));
-			Ui.Call(form, "listView1_ColumnClick", list, new ColumnClickEventArgs(1));
+			Ui.Call(form, "cServerList_ColumnClick", list, new ColumnClickEventArgs(1));
 			Assert.Equal(new[] { "9", "45", "120" }, Column(list, 1));
 		}
 

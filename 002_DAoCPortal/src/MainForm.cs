@@ -129,17 +129,17 @@ namespace DAoCPortal
 
                     try
                     {
-                        string checker = Encoding.ASCII.GetString(e.Result).Replace("\r", "").Replace("\n", "");
+                        string version = Encoding.ASCII.GetString(e.Result).Replace("\r", "").Replace("\n", "");
 
                         DoInvoke(delegate
                                  {
                                      // Update found
-                                     if (checker != PortalVersion)
+                                     if (version != PortalVersion)
                                      {
                                          DialogResult result = MessageBox.Show("Do you want to go to the downloads page?",
                                                                                string.Format(
                                                                                    "Update Available! (Ver. {0})",
-                                                                                   checker), MessageBoxButtons.YesNo,
+                                                                                   version), MessageBoxButtons.YesNo,
                                                                                MessageBoxIcon.Information,
                                                                                MessageBoxDefaultButton.Button1);
                                          if (result == DialogResult.Yes)
@@ -159,7 +159,6 @@ namespace DAoCPortal
                     }
                 };
             client.DownloadDataAsync(new Uri(URL_Version));
-            return;
         }
 
         public void UpdateMotD()
@@ -200,11 +199,11 @@ namespace DAoCPortal
 
             DoInvoke(delegate { statusLabel.Text = "Downloading serverlist..."; });
 
-            string @file = Support.GetFile("serverlist.xml");
+            string file = Support.GetFile("serverlist.xml");
             int mirror   = 0;
 
             //attempt the download
-            while (!DownloadServerlistXML(mirror) || !LoadServerlist(@file))
+            while (!DownloadServerlistXML(mirror) || !LoadServerlist(file))
             {
                 mirror++;
 
@@ -353,10 +352,10 @@ namespace DAoCPortal
                     //add the group to the item
                     int group;
                     int.TryParse(row["group"].ToString(), out group);
-                    int ginx = list.Groups.Count - 1 - group;
-                    if (ginx >= 0 && ginx < list.Groups.Count)
+                    int groupIndex = list.Groups.Count - 1 - group;
+                    if (groupIndex >= 0 && groupIndex < list.Groups.Count)
                     {
-                        item.Group = list.Groups[ginx];
+                        item.Group = list.Groups[groupIndex];
                     }
 
                     items.Add(item);
@@ -452,7 +451,7 @@ namespace DAoCPortal
                         }
                     }
 
-                    listView3_SelectedIndexChanged(this, EventArgs.Empty);
+                    cCustomList_SelectedIndexChanged(this, EventArgs.Empty);
                     UpdateCustomListStatus();
                 });
             }
@@ -528,10 +527,10 @@ namespace DAoCPortal
                 return;
 
             DataTable temp      = dt.Clone();
-            int RowiTmpCount    = dt.Rows.Count;
+            int rowCount        = dt.Rows.Count;
             DataRow[] foundrows = dt.Select(null, sort);
 
-            for (int i = 0; i < RowiTmpCount; i++)
+            for (int i = 0; i < rowCount; i++)
             {
                 object[] ob = new object[dt.Columns.Count];
 
@@ -805,13 +804,13 @@ namespace DAoCPortal
             } 
             else if (cQuickLogin.SelectedItem != null)
             {
-                var array = (DataRowView)(QuickloginMgr.GetBindingSource(onlineServerList.Rows[cServerList.SelectedItems[0].Index]["sid"].ToString()).List[cQuickLogin.SelectedIndex]);
-                if (array == null) return;
+                var view = (DataRowView)QuickloginMgr.GetBindingSource(onlineServerList.Rows[cServerList.SelectedItems[0].Index]["sid"].ToString()).List[cQuickLogin.SelectedIndex];
+                if (view == null) return;
 
-                account = array["Account"].ToString();
-                password = array["Password"].ToString();
-                quicklogin = array["Quicklogin"].ToString();
-                realm = Client.GetRealm(array["Realm"].ToString());
+                account = view["Account"].ToString();
+                password = view["Password"].ToString();
+                quicklogin = view["Quicklogin"].ToString();
+                realm = Client.GetRealm(view["Realm"].ToString());
             }
 
             DataRow row       = onlineServerList.Rows[cServerList.SelectedItems[0].Index];
@@ -826,7 +825,7 @@ namespace DAoCPortal
             OpenWebUrl(onlineServerList.Rows[cServerList.SelectedItems[0].Index]["url"].ToString());
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void cCreateAcc_Click(object sender, EventArgs e)
         {
             OpenWebUrl(onlineServerList.Rows[cServerList.SelectedItems[0].Index]["acurl"].ToString());
         }
@@ -969,13 +968,13 @@ namespace DAoCPortal
                 }
                 else if (cstQL.SelectedItem != null)
                 {
-                    var array = (DataRowView)(QuickloginMgr.GetBindingSource(cCustomList.SelectedItems[0].Text.ToLower()).List[cstQL.SelectedIndex]);
-                    if (array == null) return;
+                    var view = (DataRowView)QuickloginMgr.GetBindingSource(cCustomList.SelectedItems[0].Text.ToLower()).List[cstQL.SelectedIndex];
+                    if (view == null) return;
 
-                    account = array["Account"].ToString();
-                    password = array["Password"].ToString();
-                    quicklogin = array["Quicklogin"].ToString();
-                    realm = Client.GetRealm(array["Realm"].ToString());
+                    account = view["Account"].ToString();
+                    password = view["Password"].ToString();
+                    quicklogin = view["Quicklogin"].ToString();
+                    realm = Client.GetRealm(view["Realm"].ToString());
                 }
 
                 Client.Connect(ip, port, account, password, quicklogin, realm);
@@ -986,7 +985,7 @@ namespace DAoCPortal
             }
         }
 
-        private void listView3_SelectedIndexChanged(object sender, EventArgs e)
+        private void cCustomList_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (cCustomList.SelectedItems.Count == 0 && !Tools.IsLinux())
             {
@@ -1140,8 +1139,8 @@ namespace DAoCPortal
             cstConnect.Enabled = false;
 
             //force the status to be correct
-            ListView1SelectedIndexChanged(sender, e);
-            listView3_SelectedIndexChanged(sender, e);
+            cServerList_SelectedIndexChanged(sender, e);
+            cCustomList_SelectedIndexChanged(sender, e);
 
             // Load proxy
             SetProxy();
@@ -1214,7 +1213,7 @@ namespace DAoCPortal
             }
         }
 
-        private void ListView1SelectedIndexChanged(object sender, EventArgs e)
+        private void cServerList_SelectedIndexChanged(object sender, EventArgs e)
         {
             //update the quickloginlist
             UpdateQuickloginList();
@@ -1310,38 +1309,38 @@ namespace DAoCPortal
             }
         }
 
-        private void listView1_ColumnClick(object sender, ColumnClickEventArgs e)
+        private void cServerList_ColumnClick(object sender, ColumnClickEventArgs e)
         {
-            string txtFix = "asc";
+            string sortOrder = "asc";
 
             if (currentSortOrder == "asc")
             {
-                txtFix = "desc";
+                sortOrder = "desc";
             }
 
             #region Yay switches
 
             if (e.Column == 0)
             {
-                SortDataTable(onlineServerList, "name " + txtFix);
+                SortDataTable(onlineServerList, "name " + sortOrder);
             }
             if (e.Column == 1)
             {
-                SortDataTable(onlineServerList, "clients " + txtFix);
+                SortDataTable(onlineServerList, "clients " + sortOrder);
             }
             if (e.Column == 2)
             {
-                SortDataTable(onlineServerList, "servertype " + txtFix);
+                SortDataTable(onlineServerList, "servertype " + sortOrder);
             }
             if (e.Column == 3)
             {
-                SortDataTable(onlineServerList, "lang " + txtFix);
+                SortDataTable(onlineServerList, "lang " + sortOrder);
             }
 
             #endregion
 
             UpdateList(cServerList);
-            currentSortOrder = txtFix;
+            currentSortOrder = sortOrder;
         }
 
         private void cmbUserName_Enter(object sender, EventArgs e)
@@ -1363,19 +1362,19 @@ namespace DAoCPortal
             quickloginActive = true;
         }
 
-        private void tabPage1_Layout(object sender, LayoutEventArgs e)
+        private void freeshardTabPage_Layout(object sender, LayoutEventArgs e)
         {
             Text = GetFormTitle + " - shardhub.example Shards";
             AcceptButton = btnConnect;
         }
 
-        private void tabPage3_Layout(object sender, LayoutEventArgs e)
+        private void customshardTabPage_Layout(object sender, LayoutEventArgs e)
         {
             Text = GetFormTitle + " - Custom Shards";
             AcceptButton = cstConnect;
         }
 
-        private void favTagPage_Layout(object sender, LayoutEventArgs e)
+        private void favTabPage_Layout(object sender, LayoutEventArgs e)
         {
             Text = GetFormTitle + " - Favorite Server";
             AcceptButton = favConnect;
@@ -1527,13 +1526,13 @@ namespace DAoCPortal
             }
             else if (favQuicklogin.SelectedItem != null)
             {
-                var array = (DataRowView)(QuickloginMgr.GetBindingSource(favRow["sid"].ToString()).List[favQuicklogin.SelectedIndex]);
-                if (array == null) return;
+                var view = (DataRowView)QuickloginMgr.GetBindingSource(favRow["sid"].ToString()).List[favQuicklogin.SelectedIndex];
+                if (view == null) return;
 
-                account = array["Account"].ToString();
-                password = array["Password"].ToString();
-                quicklogin = array["Quicklogin"].ToString();
-                realm = Client.GetRealm(array["Realm"].ToString());
+                account = view["Account"].ToString();
+                password = view["Password"].ToString();
+                quicklogin = view["Quicklogin"].ToString();
+                realm = Client.GetRealm(view["Realm"].ToString());
                 Config.FavoriteQuicklogin = favQuicklogin.Text;
             }
 
@@ -1592,7 +1591,7 @@ namespace DAoCPortal
 
         private void ircInput_KeyUp(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Return || e.KeyCode == Keys.Return)
+            if (e.KeyCode == Keys.Return)
             {
                 ircSend_Click(sender, e);
             }
@@ -1613,7 +1612,7 @@ namespace DAoCPortal
 
         private void ircNick_KeyUp(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Return || e.KeyCode == Keys.Return)
+            if (e.KeyCode == Keys.Return)
             {
                 if (ircClient.Connected)
                 {
@@ -2910,7 +2909,7 @@ namespace DAoCPortal
             favTabPage.TabIndex = 4;
             favTabPage.Text = "Favorite Shard";
             favTabPage.UseVisualStyleBackColor = true;
-            favTabPage.Layout += new LayoutEventHandler(favTagPage_Layout);
+            favTabPage.Layout += new LayoutEventHandler(favTabPage_Layout);
             // 
             // favBrowser
             // 
@@ -3085,7 +3084,7 @@ namespace DAoCPortal
             customshardTabPage.TabIndex = 2;
             customshardTabPage.Text = "Custom Shards";
             customshardTabPage.UseVisualStyleBackColor = true;
-            customshardTabPage.Layout += new LayoutEventHandler(tabPage3_Layout);
+            customshardTabPage.Layout += new LayoutEventHandler(customshardTabPage_Layout);
             // 
             // cstQL
             // 
@@ -3127,7 +3126,7 @@ namespace DAoCPortal
             cCustomList.TabIndex = 0;
             cCustomList.UseCompatibleStateImageBehavior = false;
             cCustomList.View = View.Details;
-            cCustomList.SelectedIndexChanged += new EventHandler(listView3_SelectedIndexChanged);
+            cCustomList.SelectedIndexChanged += new EventHandler(cCustomList_SelectedIndexChanged);
             // 
             // columnHeader8
             // 
@@ -3222,7 +3221,7 @@ namespace DAoCPortal
             freeshardTabPage.Text = "Free Shards";
             freeshardTabPage.ToolTipText = "Connect to player run free shards";
             freeshardTabPage.UseVisualStyleBackColor = true;
-            freeshardTabPage.Layout += new LayoutEventHandler(tabPage1_Layout);
+            freeshardTabPage.Layout += new LayoutEventHandler(freeshardTabPage_Layout);
             // 
             // cDescP
             // 
@@ -3273,7 +3272,7 @@ namespace DAoCPortal
             cCreateAcc.TabIndex = 6;
             cCreateAcc.Text = "Create Account";
             cCreateAcc.UseVisualStyleBackColor = true;
-            cCreateAcc.Click += new EventHandler(button1_Click);
+            cCreateAcc.Click += new EventHandler(cCreateAcc_Click);
             // 
             // cmbUserName
             // 
@@ -3311,8 +3310,8 @@ namespace DAoCPortal
             cServerList.TabIndex = 0;
             cServerList.UseCompatibleStateImageBehavior = false;
             cServerList.View = View.Details;
-            cServerList.ColumnClick += new ColumnClickEventHandler(listView1_ColumnClick);
-            cServerList.SelectedIndexChanged += new EventHandler(ListView1SelectedIndexChanged);
+            cServerList.ColumnClick += new ColumnClickEventHandler(cServerList_ColumnClick);
+            cServerList.SelectedIndexChanged += new EventHandler(cServerList_SelectedIndexChanged);
             cServerList.DoubleClick += new EventHandler(cServerList_DoubleClick);
             // 
             // chName
