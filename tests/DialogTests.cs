@@ -144,7 +144,7 @@ namespace Tests
 				Select(grid, 1, "cUp_Click");
 				Select(grid, 0, "cDown_Click");
 				Select(grid, 2, "cDelete_Click");
-				Ui.Click(grid.FindForm(), "button1_Click");
+				Ui.Click(grid.FindForm(), "cSave_Click");
 			});
 
 			Assert.Equal(new[] { "First|0", "Third|1" }, SavedQuicklogins("4"));
@@ -165,7 +165,7 @@ namespace Tests
 				Assert.Equal(new[] { "First", "Second", "New" }, QuickloginMgrTests.Names((BindingSource)grid.DataSource));
 				Select(grid, 2, "cUp_Click");
 				Assert.Equal(new[] { "First", "New", "Second" }, QuickloginMgrTests.Names((BindingSource)grid.DataSource));
-				Ui.Click(grid.FindForm(), "button1_Click");
+				Ui.Click(grid.FindForm(), "cSave_Click");
 			});
 
 			Assert.Equal(new[] { "First|0", "New|1", "Second|2" }, SavedQuicklogins("4"));
@@ -192,7 +192,7 @@ namespace Tests
 				// a click on another row leaves no empty line that Up would meet
 				Click(grid, 0);
 				Select(grid, 2, "cUp_Click");
-				Ui.Click(grid.FindForm(), "button1_Click");
+				Ui.Click(grid.FindForm(), "cSave_Click");
 			});
 
 			Assert.Equal(new[] { "First|0", "Third|1", "Second|2" }, SavedQuicklogins("4"));
@@ -207,7 +207,7 @@ namespace Tests
 				Click(grid, grid.NewRowIndex);
 				Type(grid, "Solo");
 				grid.CurrentCell = grid.CurrentRow.Cells["Account"];
-				Ui.Click(grid.FindForm(), "button1_Click");
+				Ui.Click(grid.FindForm(), "cSave_Click");
 			});
 
 			Assert.Equal(new[] { "Solo|0" }, SavedQuicklogins("9"));
@@ -220,7 +220,7 @@ namespace Tests
 			EditQuicklogins("4", grid =>
 			{
 				grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells["Name"];
-				Ui.Click(grid.FindForm(), "button1_Click");
+				Ui.Click(grid.FindForm(), "cSave_Click");
 			});
 
 			Assert.Equal(new[] { "First|1", "Second|2" }, SavedQuicklogins("4"));

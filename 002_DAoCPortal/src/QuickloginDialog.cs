@@ -30,10 +30,10 @@ namespace DAoCPortal
       : this()
     {
       m_SelectedSID = sid;
-      foreach (string str in cList.Items)
-        if (GetSIDFromEntry(str).ToLower() == sid.ToLower())
+      foreach (string entry in cList.Items)
+        if (GetSIDFromEntry(entry).ToLower() == sid.ToLower())
         {
-          cList.SelectedItem = str;
+          cList.SelectedItem = entry;
           break;
         }
       // An SID with no entries selects nothing, so the list is locked and the grid stays bound to
@@ -53,53 +53,52 @@ namespace DAoCPortal
     private void FillList()
     {
       cList.Items.Clear();
-      var list1 = new List<string>();
-      var list2 = new List<string>();
+      var entries = new List<string>();
+      var sids = new List<string>();
       var bindingSource = QuickloginMgr.GetBindingSource(null);
       foreach (DataRowView dataRowView in bindingSource)
       {
-        string str1 = dataRowView["SID"].ToString();
+        string sid = dataRowView["SID"].ToString();
         // The binding source has one row per entry, so repeated SIDs are skipped to list each
         // server once.
-        if (!list2.Contains(str1))
+        if (!sids.Contains(sid))
         {
-          list2.Add(str1);
-          string str2 = string.Format("({0}) {1}", str1, ServerMgr.GetNameBySID(str1));
-          list1.Add(str2);
+          sids.Add(sid);
+          entries.Add(string.Format("({0}) {1}", sid, ServerMgr.GetNameBySID(sid)));
         }
       }
-      cList.Items.AddRange(list1.ToArray());
+      cList.Items.AddRange(entries.ToArray());
     }
 
     private void SwapSelectedIndex(bool down)
     {
-      foreach (DataGridViewRow row1 in cGrid.SelectedRows)
+      foreach (DataGridViewRow selectedRow in cGrid.SelectedRows)
       {
-        if (!row1.IsNewRow)
+        if (!selectedRow.IsNewRow)
         {
-          var num = (int) row1.Cells["Index"].Value;
-          DataGridViewRow row2 = null;
-          foreach (DataGridViewRow row3 in cGrid.Rows)
+          var index = (int) selectedRow.Cells["Index"].Value;
+          DataGridViewRow neighbourRow = null;
+          foreach (DataGridViewRow row in cGrid.Rows)
           {
-            if (!row3.IsNewRow)
+            if (!row.IsNewRow)
             {
-              var i = (int) row3.Cells["Index"].Value;
+              var i = (int) row.Cells["Index"].Value;
               // Moving up picks the nearest lower Index and moving down the nearest higher,
               // whatever order the grid rows are in.
-              if (!down && i < num && (row2 == null || i > (int) row2.Cells["Index"].Value) ||
-                  down && i > num && (row2 == null || i < (int) row2.Cells["Index"].Value))
-                row2 = row3;
+              if (!down && i < index && (neighbourRow == null || i > (int) neighbourRow.Cells["Index"].Value) ||
+                  down && i > index && (neighbourRow == null || i < (int) neighbourRow.Cells["Index"].Value))
+                neighbourRow = row;
             }
           }
           // No neighbour means the row is already first or last, so nothing changes and the grid
           // is not re-sorted.
-          if (row2 == null)
+          if (neighbourRow == null)
             return;
           // Gives the selected row the neighbour's index and the neighbour that value ±1. With
           // consecutive indexes this is a swap: moving 5 up past 4 gives 4 and 5. The values go to the
           // bound rows, as the first one may re-sort the list and replace the grid's rows.
-          var neighbour = (DataRowView) row2.DataBoundItem;
-          neighbour["Index"] = (int) (((DataRowView) row1.DataBoundItem)["Index"] = neighbour["Index"]) + (down ? -1 : 1);
+          var neighbour = (DataRowView) neighbourRow.DataBoundItem;
+          neighbour["Index"] = (int) (((DataRowView) selectedRow.DataBoundItem)["Index"] = neighbour["Index"]) + (down ? -1 : 1);
         }
       }
       // Re-sorts in the current direction so the rows appear in their new Index order, the row
@@ -118,7 +117,7 @@ namespace DAoCPortal
       return str.Substring(str.IndexOf('(') + 1, str.IndexOf(')') - 1);
     }
 
-    private void button1_Click(object sender, EventArgs e)
+    private void cSave_Click(object sender, EventArgs e)
     {
       QuickloginMgr.Save();
       Close();
@@ -231,7 +230,7 @@ namespace DAoCPortal
       cSave.TabIndex = 1;
       cSave.Text = "&Save";
       cSave.UseVisualStyleBackColor = true;
-      cSave.Click += button1_Click;
+      cSave.Click += cSave_Click;
       // cGrid
       alternatingStyle.BackColor = Color.White;
       cGrid.AlternatingRowsDefaultCellStyle = alternatingStyle;
