@@ -42,15 +42,15 @@ namespace DAoCPortal.Helpers
 				return false;
 			}
 
-			List<string> strs = new List<string>(5);
-			strs.Add(Config.ActiveClient);
-			strs.Add(ip + ":" + port);
-			strs.Add(user);
-			strs.Add(pw);
-			strs.Add(quicklogin);
+			List<string> arguments = new List<string>(5);
+			arguments.Add(Config.ActiveClient);
+			arguments.Add(ip + ":" + port);
+			arguments.Add(user);
+			arguments.Add(pw);
+			arguments.Add(quicklogin);
 			// Each argument is wrapped in double quotes with its backslashes doubled and its quotes
 			// escaped, so a path with spaces stays one argument. For example, C:\Game\ becomes "C:\\Game\\".
-			string args = strs.Select(x => "\"" + x.Replace("\\", "\\\\").Replace("\"", "\\\"") +"\"").Aggregate((a,b) => a + " " + b);
+			string args = arguments.Select(x => "\"" + x.Replace("\\", "\\\\").Replace("\"", "\\\"") +"\"").Aggregate((a,b) => a + " " + b);
 			
 			var startInfo = new ProcessStartInfo("connect.exe", args);
 			startInfo.UseShellExecute = false;
@@ -78,7 +78,7 @@ namespace DAoCPortal.Helpers
 						form.Close();
 						Thread.Sleep(5000);
 						break;
-				};
+				}
 			}
 
 			return true;

@@ -42,8 +42,8 @@ namespace DAoCPortal.Modules.IRCClient
 			if(!ushort.TryParse(m_Form.ircPort.Text, out port))
 				port = 6667;
 
-			Ident = "chatclient.example".ToLower();
-			Host = "daocportal".ToLower();
+			Ident = "chatclient.example";
+			Host = "daocportal";
 			Nick = nick;
 
 			LogStatus("Connecting...");
@@ -74,30 +74,28 @@ namespace DAoCPortal.Modules.IRCClient
 			if(!chan.StartsWith("#"))
 				chan = "#" + chan;
 
+			// The previous channel is parted first, so only one channel is ever current.
+			if(!String.IsNullOrEmpty(m_CurrentChan))
 			{
-				// The previous channel is parted first, so only one channel is ever current.
-				if(!String.IsNullOrEmpty(m_CurrentChan))
-				{
-					LogEnv("Parting " + m_CurrentChan + "...");
-					SendPart(m_CurrentChan);
-				}
+				LogEnv("Parting " + m_CurrentChan + "...");
+				SendPart(m_CurrentChan);
+			}
 
-				m_Form.DoInvoke(delegate
-					{
-						m_Form.ircChan.Text = chan;
-						m_Form.ircUsers.Items.Clear();
-					});
-
-				// When offline, only the channel box is updated. Perform joins whatever the box
-				// holds once the connection is made.
-				if(Connected)
+			m_Form.DoInvoke(delegate
 				{
-					LogEnv("Joining " + chan + "...");
-					SendJoin(chan);
-					// The current channel is set as soon as JOIN is sent, not when the server
-					// confirms it.
-					m_CurrentChan = chan;
-				}
+					m_Form.ircChan.Text = chan;
+					m_Form.ircUsers.Items.Clear();
+				});
+
+			// When offline, only the channel box is updated. Perform joins whatever the box
+			// holds once the connection is made.
+			if(Connected)
+			{
+				LogEnv("Joining " + chan + "...");
+				SendJoin(chan);
+				// The current channel is set as soon as JOIN is sent, not when the server
+				// confirms it.
+				m_CurrentChan = chan;
 			}
 		}
 
@@ -149,8 +147,7 @@ namespace DAoCPortal.Modules.IRCClient
 							break;
 						}
 
-						string channel = args[1];
-						DoJoin(channel);
+						DoJoin(args[1]);
 						break;
 					default:
 						LogStatus("Unknown Command: " + args[0].ToLower() + " - Try /help");
@@ -172,8 +169,7 @@ namespace DAoCPortal.Modules.IRCClient
 
 		public override void OnText(string text, string source, string location)
 		{
-			var mask = Mask(source);
-			var nick = mask.Nick;
+			var nick = Mask(source).Nick;
 			// Text with no location, or addressed to our own nick, is labelled "Query".
 			// ShowMessage turns that label into "[<-]".
 			var out_loc = String.IsNullOrEmpty(location) || location == Nick ? "Query" : location;
@@ -281,8 +277,7 @@ namespace DAoCPortal.Modules.IRCClient
 			switch(code.ToLower())
 			{
 				case "332": //TOPIC
-					string topic = text;
-					LogEnv("Topic is: " + Strip(topic));
+					LogEnv("Topic is: " + Strip(text));
 					break;
 				case "353": //NAMES
 					// NAMES entries may carry an @ or + prefix. They are added as received, and
