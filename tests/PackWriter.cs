@@ -44,7 +44,7 @@ namespace Tests
 				data.Write(compressed, 0, compressed.Length);
 			}
 			byte[] comment = Deflate(Encoding.UTF8.GetBytes(Title));
-			byte[] rd = Deflate(meta.ToArray());
+			byte[] compressedMetaData = Deflate(meta.ToArray());
 
 			var output = new MemoryStream();
 			var w = new BinaryWriter(output);
@@ -52,15 +52,15 @@ namespace Tests
 			w.Write((byte)1);
 			var header = new MemoryStream();
 			var hw = new BinaryWriter(header);
-			hw.Write(System.IO.Hashing.Crc32.HashToUInt32(rd));
-			hw.Write((uint)rd.Length);
+			hw.Write(System.IO.Hashing.Crc32.HashToUInt32(compressedMetaData));
+			hw.Write((uint)compressedMetaData.Length);
 			hw.Write((uint)comment.Length);
 			hw.Write((uint)m_Entries.Count);
-			byte[] salt = header.ToArray();
-			for (int i = 0; i < salt.Length; i++)
-				w.Write((byte)(salt[i] ^ i));
+			byte[] headerBytes = header.ToArray();
+			for (int i = 0; i < headerBytes.Length; i++)
+				w.Write((byte)(headerBytes[i] ^ i));
 			w.Write(comment);
-			w.Write(rd);
+			w.Write(compressedMetaData);
 			w.Write(data.ToArray());
 			return output.ToArray();
 		}
