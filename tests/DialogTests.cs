@@ -199,6 +199,31 @@ namespace Tests
 		}
 
 		[Fact]
+		public void QuickloginDialogLeavesNoBlankLineAfterATabIntoTheNewLine()
+		{
+			QuickloginMgrTests.Reset(new[] { "4", "0", "First", "a", "", "", "" }, new[] { "4", "1", "Second", "b", "", "", "" });
+			EditQuicklogins("4", grid =>
+			{
+				// a Tab out of the last row's last cell puts the cursor on the new line, then a row is clicked
+				grid.CurrentCell = grid.Rows[1].Cells["Realm"];
+				Ui.Call(grid, "ProcessTabKey", Keys.Tab);
+				Click(grid, 0);
+				Assert.Equal(2, grid.NewRowIndex);
+				// the same for a row that a click into the new line added
+				Click(grid, grid.NewRowIndex);
+				Type(grid, "New");
+				grid.CurrentCell = grid.CurrentRow.Cells["Realm"];
+				Ui.Call(grid, "ProcessTabKey", Keys.Tab);
+				Click(grid, 2);
+				Assert.Equal(3, grid.NewRowIndex);
+				Select(grid, 2, "cUp_Click");
+				Ui.Click(grid.FindForm(), "cSave_Click");
+			});
+
+			Assert.Equal(new[] { "First|0", "New|1", "Second|2" }, SavedQuicklogins("4"));
+		}
+
+		[Fact]
 		public void QuickloginDialogAddsTheFirstRowOfAServer()
 		{
 			QuickloginMgrTests.Reset();

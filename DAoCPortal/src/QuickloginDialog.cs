@@ -156,9 +156,21 @@ namespace DAoCPortal
       // below the row that a click adds only when the last row was current. The added row is committed
       // at once, as each commit gives Mono's grid a line more, and the lines are laid anew.
       DataGridView.HitTestInfo hit = cGrid.HitTest(e.X, e.Y);
+      var source = (BindingSource) cGrid.DataSource;
+      if (Tools.IsLinux() && hit.RowIndex >= 0 && hit.RowIndex != cGrid.NewRowIndex && cGrid.CurrentRow != null
+          && (cGrid.CurrentRow.DataBoundItem == null || ((DataRowView) cGrid.CurrentRow.DataBoundItem).IsNew))
+      {
+        // Leaving a new line that a key entered, Mono's grid commits a blank row and leaves a line of its own
+        cGrid.CurrentCell = cGrid.Rows[hit.RowIndex].Cells[hit.ColumnIndex];
+        foreach (DataRowView row in source.Cast<DataRowView>().Where(x => x["Name"] is DBNull && x["Account"] is DBNull).ToArray())
+          row.Delete();
+        foreach (DataGridViewRow row in cGrid.Rows.Cast<DataGridViewRow>().Where(x => !x.IsNewRow && x.DataBoundItem == null).ToArray())
+          cGrid.Rows.Remove(row);
+        // the grid takes the click from no current cell, as a click on the current cell begins its edit
+        cGrid.CurrentCell = null;
+      }
       if (!Tools.IsLinux() || hit.RowIndex != cGrid.NewRowIndex)
         return;
-      var source = (BindingSource) cGrid.DataSource;
       source.MoveLast();
       cGrid.CurrentCell = cGrid.Rows[cGrid.NewRowIndex].Cells[hit.ColumnIndex];
       if (cGrid.CurrentCell.RowIndex == cGrid.NewRowIndex)
