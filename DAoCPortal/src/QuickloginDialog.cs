@@ -162,8 +162,7 @@ namespace DAoCPortal
       {
         // Leaving a new line that a key entered, Mono's grid commits a blank row and leaves a line of its own
         cGrid.CurrentCell = cGrid.Rows[hit.RowIndex].Cells[hit.ColumnIndex];
-        foreach (DataRowView row in source.Cast<DataRowView>().Where(x => x["Name"] is DBNull && x["Account"] is DBNull).ToArray())
-          row.Delete();
+        QuickloginMgr.DeleteBlankRows();
         foreach (DataGridViewRow row in cGrid.Rows.Cast<DataGridViewRow>().Where(x => !x.IsNewRow && x.DataBoundItem == null).ToArray())
           cGrid.Rows.Remove(row);
         // the grid takes the click from no current cell, as a click on the current cell begins its edit

@@ -50,9 +50,17 @@ namespace DAoCPortal.Helpers
 			if (m_Added != null && m_Added.IsNew)
 				m_Added.EndEdit();
 			m_Table.AcceptChanges();
+			DeleteBlankRows();
+			m_Table.WriteXml(File_Quicklogins, XmlWriteMode.WriteSchema);
+		}
+
+		/// <summary>
+		/// Deletes the rows with neither a description nor an account, such as those Mono's grid commits.
+		/// </summary>
+		public static void DeleteBlankRows()
+		{
 			foreach (DataRow row in m_Table.Select("ISNULL(Name, '') = '' AND ISNULL(Account, '') = ''"))
 				row.Delete();
-			m_Table.WriteXml(File_Quicklogins, XmlWriteMode.WriteSchema);
 		}
 
 		/// <summary>
