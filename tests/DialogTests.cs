@@ -127,6 +127,17 @@ namespace Tests
 			grid.NotifyCurrentCellDirty(true);
 		}
 
+		// Types each description, then tabs through the row's cells onto the new line
+		private static void TypeRows(DataGridView grid, params string[] names)
+		{
+			foreach (string name in names)
+			{
+				Type(grid, name);
+				for (int i = 0; i < 5; i++)
+					Ui.Call(grid, "ProcessTabKey", Keys.Tab);
+			}
+		}
+
 		[Fact]
 		public void QuickloginDialogMovesDeletesAndSaves()
 		{
@@ -221,6 +232,34 @@ namespace Tests
 			});
 
 			Assert.Equal(new[] { "First|0", "New|1", "Second|2" }, SavedQuicklogins("4"));
+		}
+
+		[Fact]
+		public void QuickloginDialogKeepsTheRowsTypedAfterATabIntoTheNewLine()
+		{
+			QuickloginMgrTests.Reset(new[] { "4", "0", "First", "a", "", "", "" });
+			EditQuicklogins("4", grid =>
+			{
+				// no message box, such as the grid's error for a value typed on a line bound to no row
+				Assert.Empty(Ui.WithModals(() =>
+				{
+					// rows typed by keyboard alone, from the last row's last cell, then after a row that a click added
+					grid.CurrentCell = grid.Rows[0].Cells["Realm"];
+					Ui.Call(grid, "ProcessTabKey", Keys.Tab);
+					TypeRows(grid, "Second", "Third", "Fourth");
+					Click(grid, 0);
+					Click(grid, grid.NewRowIndex);
+					TypeRows(grid, "Fifth", "Sixth");
+				}));
+				Click(grid, 0);
+				Assert.Equal(new[] { "First", "Second", "Third", "Fourth", "Fifth", "Sixth" }, QuickloginMgrTests.Names((BindingSource)grid.DataSource));
+				Assert.Equal(6, grid.NewRowIndex);
+				Select(grid, 5, "cUp_Click");
+				Select(grid, 1, "cDelete_Click");
+				Ui.Click(grid.FindForm(), "cSave_Click");
+			});
+
+			Assert.Equal(new[] { "First|0", "Third|2", "Fourth|3", "Sixth|4", "Fifth|5" }, SavedQuicklogins("4"));
 		}
 
 		[Fact]

@@ -151,12 +151,7 @@ namespace DAoCPortal
 
     private void cGrid_MouseDown(object sender, MouseEventArgs e)
     {
-      // Mono's grid adds a row for a click on its new line only once: the row it adds is not its new
-      // line, so it never ends that add, and a row it adds no more is added here. It keeps a new line
-      // below the row that a click adds only when the last row was current. The added row is committed
-      // at once, as each commit gives Mono's grid a line more, and the lines are laid anew.
       DataGridView.HitTestInfo hit = cGrid.HitTest(e.X, e.Y);
-      var source = (BindingSource) cGrid.DataSource;
       if (Tools.IsLinux() && hit.RowIndex >= 0 && hit.RowIndex != cGrid.NewRowIndex && cGrid.CurrentRow != null
           && (cGrid.CurrentRow.DataBoundItem == null || ((DataRowView) cGrid.CurrentRow.DataBoundItem).IsNew))
       {
@@ -168,10 +163,31 @@ namespace DAoCPortal
         // the grid takes the click from no current cell, as a click on the current cell begins its edit
         cGrid.CurrentCell = null;
       }
-      if (!Tools.IsLinux() || hit.RowIndex != cGrid.NewRowIndex)
-        return;
+      if (Tools.IsLinux() && hit.RowIndex == cGrid.NewRowIndex)
+        AddRow(hit.ColumnIndex);
+    }
+
+    private void cGrid_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
+    {
+      // An edit that a key begins on a line that Mono's grid added no row for could not be kept, so it
+      // begins on the row added here, and the key goes on to that edit
+      if (Tools.IsLinux() && cGrid.Rows[e.RowIndex].DataBoundItem == null)
+      {
+        e.Cancel = true;
+        AddRow(e.ColumnIndex);
+        cGrid.BeginEdit(true);
+      }
+    }
+
+    private void AddRow(int columnIndex)
+    {
+      // Mono's grid adds a row for its new line only once: the row it adds is not its new line, so it
+      // never ends that add, and a row it adds no more is added here. It keeps a new line below the row
+      // that is added only when the last row was current. The added row is committed at once, as each
+      // commit gives Mono's grid a line more, and the lines are laid anew.
+      var source = (BindingSource) cGrid.DataSource;
       source.MoveLast();
-      cGrid.CurrentCell = cGrid.Rows[cGrid.NewRowIndex].Cells[hit.ColumnIndex];
+      cGrid.CurrentCell = cGrid.Rows[cGrid.NewRowIndex].Cells[columnIndex];
       if (cGrid.CurrentCell.RowIndex == cGrid.NewRowIndex)
         source.AddNew();
       source.MoveLast();
@@ -264,6 +280,7 @@ namespace DAoCPortal
       cGrid.DataError += cGrid_DataError;
       cGrid.SelectionChanged += cGrid_SelectionChanged;
       cGrid.MouseDown += cGrid_MouseDown;
+      cGrid.CellBeginEdit += cGrid_CellBeginEdit;
       // cDown
       cDown.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
       cDown.Enabled = false;
